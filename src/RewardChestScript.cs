@@ -1,0 +1,622 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// End-of-level chest: the medal sets how many cards (1 to 3) are revealed, one per NextReward
+/// call, then the recap is shown.
+/// </summary>
+public class RewardChestScript : MonoBehaviour
+{
+	// Token: 0x06000328 RID: 808 RVA: 0x000100C0 File Offset: 0x0000E2C0
+	private void Awake()
+	{
+		this.levelData = GameObject.Find("LevelData").GetComponent<LevelDataScript>();
+		// Exactly three recap slots are assumed; recapReward needs at least three entries or Awake
+		// throws.
+		this.recapPos = new RectTransform[3];
+		this.recapPos[0] = this.recapReward[0].GetComponent<RectTransform>();
+		this.recapPos[1] = this.recapReward[1].GetComponent<RectTransform>();
+		this.recapPos[2] = this.recapReward[2].GetComponent<RectTransform>();
+		this.settings = GameObject.Find("GameSettings").GetComponent<GameSettingsScript>();
+		this.soundsManager = GameObject.Find("SoundsManager").GetComponent<SoundsScript>();
+		this.panelEnd = base.GetComponent<PanelEndScript>();
+	}
+
+	// Token: 0x06000329 RID: 809 RVA: 0x000021F5 File Offset: 0x000003F5
+	private void Start()
+	{
+		// In challenge mode no chest is opened; the panel switches to its challenge state after
+		// half a second.
+		if (this.settings.challenge)
+		{
+			base.Invoke("LateChallenge", 0.5f);
+		}
+	}
+
+	// Token: 0x0600032A RID: 810 RVA: 0x0000221D File Offset: 0x0000041D
+	private void LateChallenge()
+	{
+		this.animPanelEnd.CrossFade("PanelEndChallenge", 0.3f);
+	}
+
+	// Token: 0x0600032B RID: 811 RVA: 0x0000222F File Offset: 0x0000042F
+	public void PopUpRewards()
+	{
+		// The first call starts the opening sequence; later calls reveal the next card.
+		if (this.settings.challenge)
+		{
+			return;
+		}
+		if (!this.onlyOnce)
+		{
+			base.StartCoroutine("LateAnim");
+			return;
+		}
+		this.NextReward();
+	}
+
+	// Token: 0x0600032C RID: 812 RVA: 0x0000225C File Offset: 0x0000045C
+	private IEnumerator LateRecap()
+	{
+		// Reveals the recap slots 0.3 s apart, as many as the chest held.
+		if (this.savNbrReward == 3)
+		{
+			this.recapReward[0].Show();
+			yield return new WaitForSeconds(0.3f);
+			this.recapReward[1].Show();
+			yield return new WaitForSeconds(0.3f);
+			this.recapReward[2].Show();
+		}
+		else if (this.savNbrReward == 2)
+		{
+			this.recapReward[0].Show();
+			yield return new WaitForSeconds(0.3f);
+			this.recapReward[1].Show();
+		}
+		else
+		{
+			this.recapReward[0].Show();
+		}
+		yield break;
+	}
+
+	// Token: 0x0600032D RID: 813 RVA: 0x0000226B File Offset: 0x0000046B
+	private void AllowEnd()
+	{
+		this.canCallEnd = true;
+	}
+
+	// Token: 0x0600032E RID: 814 RVA: 0x00002274 File Offset: 0x00000474
+	private IEnumerator ShowLevel(int value)
+	{
+		// Saves both pref stores before leaving, since the scene load ends this object.
+		ObscuredPrefs.Save();
+		PlayerPrefs.Save();
+		this.loadingPanel.SetActive(true);
+		yield return new WaitForSeconds(0.1f);
+		// -1 reloads the current level by name, e.g. "level_7"; any other value is a build index.
+		if (value == -1)
+		{
+			SceneManager.LoadScene("level_" + LevelDataScript.idlevel);
+		}
+		else
+		{
+			SceneManager.LoadScene(value);
+		}
+		yield break;
+	}
+
+	// Token: 0x0600032F RID: 815 RVA: 0x00002293 File Offset: 0x00000493
+	public void MenuButton()
+	{
+		// Menu and replay share buttonMenuOnce, so whichever is pressed first blocks both and a
+		// scene load starts only once.
+		if (this.buttonMenuOnce)
+		{
+			return;
+		}
+		if (!this.buttonMenuOnce)
+		{
+			base.StartCoroutine("ShowLevel", 0);
+		}
+		this.buttonMenuOnce = true;
+		this.buttonReplayOnce = true;
+	}
+
+	// Token: 0x06000330 RID: 816 RVA: 0x0000223F File Offset: 0x0000043F
+	public void RepeatLevel()
+	{
+		if (this.buttonMenuOnce)
+		{
+			return;
+		}
+		if (!this.buttonMenuOnce)
+		{
+			base.StartCoroutine("ShowLevel", -1);
+		}
+		this.buttonMenuOnce = true;
+		this.buttonReplayOnce = true;
+	}
+
+	// Token: 0x06000331 RID: 817 RVA: 0x000102B8 File Offset: 0x0000E4B8
+	private void NextReward()
+	{
+		// nbrReward drops to -1 after the recap, so extra taps do nothing.
+		if (this.nbrReward <= -1)
+		{
+			return;
+		}
+		this.soundsManager.PLayButton(9);
+		// Zero cards left means the chest is empty: show the recap, allow ending after 1 s.
+		if (this.nbrReward == 0)
+		{
+			this.recatText.text = (LanguageScript.get_string(49) + " :").ToUpper();
+			int nbrReward = this.nbrReward;
+			this.nbrReward = nbrReward - 1;
+			base.StartCoroutine("LateRecap");
+			this.animPanelEnd.Play("LastAnimPanelEnd", 0, 0f);
+			this.rewardScript.HideReward();
+			base.Invoke("AllowEnd", 1f);
+			if (!this.panelEnd.tuto)
+			{
+				base.Invoke("LateAds", 1.5f);
+			}
+		}
+		else
+		{
+			if (this.canJumpChest)
+			{
+				this.animPanelEnd.Play("chestJumpReward", 0, 0f);
+			}
+			// The result is discarded; it only advances the random sequence.
+			UnityEngine.Random.Range(0, 9);
+			int nbrReward2 = this.nbrReward;
+			this.nbrReward = nbrReward2 - 1;
+			this.nbrRewardText.text = this.nbrReward + string.Empty;
+			this.soundsManager.PLayButton(7);
+			// pos selects the card kind and the recap slot: 0 gold, 1 second card, 2 last card.
+			if (this.pos == 0)
+			{
+				this.RandomGold();
+			}
+			else if (this.pos == 1)
+			{
+				this.SecondCard();
+			}
+			else if (this.pos == 2)
+			{
+				this.LastCard();
+			}
+			this.pos++;
+		}
+	}
+
+	// Token: 0x0000230E File Offset: 0x0000050E
+	private void LateAds()
+	{
+	}
+
+	// Token: 0x06000333 RID: 819 RVA: 0x00010400 File Offset: 0x0000E600
+	private void RandomGold()
+	{
+		// Gold by level, upper bound exclusive: level 1 to 4 gives 5 to 24, up to 16 gives at most
+		// 39, above 16 gives 10 to 49.
+		int num = UnityEngine.Random.Range(10, 50);
+		if (this.levelData.level <= 4)
+		{
+			num = UnityEngine.Random.Range(5, 25);
+		}
+		else if (this.levelData.level <= 8)
+		{
+			num = UnityEngine.Random.Range(10, 30);
+		}
+		else if (this.levelData.level <= 12)
+		{
+			num = UnityEngine.Random.Range(15, 35);
+		}
+		else if (this.levelData.level <= 16)
+		{
+			num = UnityEngine.Random.Range(20, 40);
+		}
+		this.rewardScript.ShowElement(OneRewardScript.loot.gold, num);
+		this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.gold, num);
+		this.soundsManager.PLayButton(13);
+	}
+
+	// Token: 0x06000334 RID: 820 RVA: 0x000104C0 File Offset: 0x0000E6C0
+	private int ValueBonusWorld()
+	{
+		// Integer Range excludes the maximum: levels 1 to 4 always give 1, above 12 give 36 to 50.
+		if (this.levelData.level <= 4)
+		{
+			return UnityEngine.Random.Range(1, 2);
+		}
+		if (this.levelData.level <= 8)
+		{
+			return UnityEngine.Random.Range(2, 12);
+		}
+		if (this.levelData.level <= 12)
+		{
+			return UnityEngine.Random.Range(11, 37);
+		}
+		return UnityEngine.Random.Range(36, 51);
+	}
+
+	// Token: 0x06000335 RID: 821 RVA: 0x00010512 File Offset: 0x0000E712
+	private int BonusLootWorld()
+	{
+		// Shifts the 900 skin threshold: 950 at low levels, 800 above level 12, so booster odds
+		// grow with level.
+		if (this.levelData.level <= 4)
+		{
+			return 50;
+		}
+		if (this.levelData.level <= 8)
+		{
+			return 0;
+		}
+		if (this.levelData.level <= 12)
+		{
+			return -50;
+		}
+		return -100;
+	}
+
+	// Token: 0x06000336 RID: 822 RVA: 0x00010544 File Offset: 0x0000E744
+	private void SecondCard()
+	{
+		int num = UnityEngine.Random.Range(0, 1000);
+		// With firstTuto set to 1, the roll is forced to 200 and num2 to 30, which always gives a
+		// normal skin.
+		if (PlayerPrefs.GetInt("firstTuto", 0) == 1)
+		{
+			num = 200;
+		}
+		// Roll 0 to 99 of 1000 gives an emerald, 10%.
+		if (num < 100)
+		{
+			this.secondLoot = RewardChestScript.loot.emerald;
+			this.soundsManager.PLayButton(10);
+		}
+		else if (num < 900 + this.BonusLootWorld())
+		{
+			int num2 = UnityEngine.Random.Range(0, 100);
+			// The random draw is overwritten, so outside the tutorial this branch always gives a
+			// rare skin.
+			num2 = 60;
+			if (PlayerPrefs.GetInt("firstTuto", 0) == 1)
+			{
+				num2 = 30;
+			}
+			if (num2 < 50)
+			{
+				this.secondLoot = RewardChestScript.loot.skin_normal;
+				this.soundsManager.PLayButton(7);
+			}
+			else if (num2 < 80)
+			{
+				this.secondLoot = RewardChestScript.loot.skin_rare;
+				this.soundsManager.PLayButton(8);
+			}
+			else
+			{
+				this.secondLoot = RewardChestScript.loot.skin_epic;
+				this.soundsManager.PLayButton(8);
+			}
+		}
+		else
+		{
+			int num3 = UnityEngine.Random.Range(0, 3);
+			if (num3 == 0)
+			{
+				this.secondLoot = RewardChestScript.loot.shield;
+			}
+			else if (num3 == 1)
+			{
+				this.secondLoot = RewardChestScript.loot.sleep;
+			}
+			else
+			{
+				this.secondLoot = RewardChestScript.loot.speed;
+			}
+			this.soundsManager.PLayButton(8);
+		}
+		this.AddLoot(this.secondLoot);
+	}
+
+	// Token: 0x06000337 RID: 823 RVA: 0x00010690 File Offset: 0x0000E890
+	private void LastCard()
+	{
+		// Only skins or shield, sleep and speed come out here; the fly default is always replaced.
+		int num = UnityEngine.Random.Range(0, 1000);
+		RewardChestScript.loot loot = RewardChestScript.loot.fly;
+		if (num < 900 + this.BonusLootWorld())
+		{
+			int num2 = UnityEngine.Random.Range(0, 100);
+			if (num2 < 50)
+			{
+				loot = RewardChestScript.loot.skin_normal;
+				this.soundsManager.PLayButton(7);
+			}
+			else if (num2 < 85)
+			{
+				loot = RewardChestScript.loot.skin_rare;
+				this.soundsManager.PLayButton(8);
+			}
+			else
+			{
+				loot = RewardChestScript.loot.skin_epic;
+				this.soundsManager.PLayButton(8);
+			}
+		}
+		else
+		{
+			int num3 = UnityEngine.Random.Range(0, 3);
+			if (num3 == 0)
+			{
+				loot = RewardChestScript.loot.shield;
+			}
+			else if (num3 == 1)
+			{
+				loot = RewardChestScript.loot.sleep;
+			}
+			else
+			{
+				loot = RewardChestScript.loot.speed;
+			}
+			this.soundsManager.PLayButton(8);
+		}
+		// Re-rolls until the loot differs from the second card, so the two cards never match; it
+		// ends because the branches offer six outcomes.
+		if (loot != this.secondLoot)
+		{
+			this.AddLoot(loot);
+			return;
+		}
+		this.LastCard();
+	}
+
+	// Token: 0x06000338 RID: 824 RVA: 0x0001075C File Offset: 0x0000E95C
+	private void AddLoot(RewardChestScript.loot newLoot)
+	{
+		// Skin counts are 1 to 4, 1 to 3 and 1 to 2 for normal, rare and epic; Range(1, 2) always
+		// yields 1.
+		int num = 0;
+		if (newLoot == RewardChestScript.loot.skin_normal)
+		{
+			num = UnityEngine.Random.Range(1, 5);
+			// For skins the recap slot is passed to rewardScript rather than prepared here.
+			this.rewardScript.ShowElement(OneRewardScript.loot.skins_normal, num, this.recapReward[this.pos]);
+			return;
+		}
+		if (newLoot == RewardChestScript.loot.skin_rare)
+		{
+			num = UnityEngine.Random.Range(1, 4);
+			this.rewardScript.ShowElement(OneRewardScript.loot.skins_rare, num, this.recapReward[this.pos]);
+			return;
+		}
+		if (newLoot == RewardChestScript.loot.skin_epic)
+		{
+			num = UnityEngine.Random.Range(1, 3);
+			this.rewardScript.ShowElement(OneRewardScript.loot.skins_epic, num, this.recapReward[this.pos]);
+			return;
+		}
+		if (newLoot == RewardChestScript.loot.emerald)
+		{
+			num = UnityEngine.Random.Range(1, 2);
+			this.rewardScript.ShowElement(OneRewardScript.loot.emerald, num);
+			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.emerald, num);
+			return;
+		}
+		if (newLoot == RewardChestScript.loot.life)
+		{
+			num = UnityEngine.Random.Range(1, 2);
+			this.rewardScript.ShowElement(OneRewardScript.loot.life, num);
+			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.life, num);
+			return;
+		}
+		if (newLoot == RewardChestScript.loot.fly)
+		{
+			num = this.ValueBonusWorld();
+			this.rewardScript.ShowElement(OneRewardScript.loot.fly, num);
+			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.fly, num);
+			return;
+		}
+		if (newLoot == RewardChestScript.loot.tnt)
+		{
+			num = this.ValueBonusWorld();
+			this.rewardScript.ShowElement(OneRewardScript.loot.tnt, num);
+			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.tnt, num);
+			return;
+		}
+		if (newLoot == RewardChestScript.loot.nitro)
+		{
+			num = this.ValueBonusWorld();
+			this.rewardScript.ShowElement(OneRewardScript.loot.nitro, num);
+			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.nitro, num);
+			return;
+		}
+		if (newLoot == RewardChestScript.loot.shield)
+		{
+			num = UnityEngine.Random.Range(1, 2);
+			this.rewardScript.ShowElement(OneRewardScript.loot.shield, num);
+			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.shield, num);
+			return;
+		}
+		if (newLoot == RewardChestScript.loot.sleep)
+		{
+			num = UnityEngine.Random.Range(1, 2);
+			this.rewardScript.ShowElement(OneRewardScript.loot.sleep, num);
+			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.sleep, num);
+			return;
+		}
+		// Falls through for speed and any other loot value, including gold.
+		num = UnityEngine.Random.Range(1, 2);
+		this.rewardScript.ShowElement(OneRewardScript.loot.speed, num);
+		this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.speed, num);
+	}
+
+	// Token: 0x06000339 RID: 825 RVA: 0x00002470 File Offset: 0x00000670
+	private IEnumerator LateAnim()
+	{
+		// Set first so a second PopUpRewards during the 0.7 s wait goes to NextReward instead of
+		// restarting.
+		this.onlyOnce = true;
+		this.animPanelEnd.Play("moveToOpenChest");
+		this.soundsManager.PLayButton(6);
+		// Three slots keep their scene positions; with fewer slots they are re-centred, e.g. two
+		// at x = -125 and 125.
+		if (PanelEndScript.medalRef == 3)
+		{
+			this.nbrReward = 3;
+		}
+		else if (PanelEndScript.medalRef == 2)
+		{
+			((Transform)this.recapPos[0]).localPosition = new Vector3(-125f, -149f, 32f);
+			((Transform)this.recapPos[1]).localPosition = new Vector3(125f, -149f, 32f);
+			this.nbrReward = 2;
+		}
+		else
+		{
+			((Transform)this.recapPos[0]).localPosition = new Vector3(0f, -149f, 32f);
+			this.nbrReward = 1;
+		}
+		// Kept for LateRecap because nbrReward counts down to -1.
+		this.savNbrReward = this.nbrReward;
+		yield return new WaitForSeconds(0.7f);
+		if (PanelEndScript.medalRef == 3)
+		{
+			this.chestImg.sprite = Resources.Load<Sprite>("gold_open");
+		}
+		else if (PanelEndScript.medalRef == 2)
+		{
+			this.chestImg.sprite = Resources.Load<Sprite>("iron_open");
+		}
+		else
+		{
+			this.chestImg.sprite = Resources.Load<Sprite>("wood_open");
+		}
+		// The first card opens together with the chest sprite change.
+		this.NextReward();
+		yield return new WaitForSeconds(0.3f);
+		// From the second card on, each reveal plays the chest jump clip.
+		this.canJumpChest = true;
+		yield break;
+	}
+
+	// Token: 0x0600033A RID: 826 RVA: 0x00010A80 File Offset: 0x0000EC80
+	private int GoldQuantity()
+	{
+		// Returns 10 to 50; integer Range excludes 51.
+		return UnityEngine.Random.Range(10, 51);
+	}
+
+	// Token: 0x0600033B RID: 827 RVA: 0x00010A89 File Offset: 0x0000EC89
+	private int BonusQuantity()
+	{
+		return UnityEngine.Random.Range(1, 3);
+	}
+
+	// Token: 0x0400032A RID: 810
+	public Animator animPanelEnd;
+
+	// Token: 0x0400032B RID: 811
+	public OneRewardScript rewardScript;
+
+	// Token: 0x0400032C RID: 812
+	public Image chestImg;
+
+	// Token: 0x0400032D RID: 813
+	public GameObject buttonMenu;
+
+	// Token: 0x0400032E RID: 814
+	public Text nbrRewardText;
+
+	// Token: 0x0400032F RID: 815
+	public RecapRewardScript[] recapReward;
+
+	// Token: 0x04000330 RID: 816
+	public Text recatText;
+
+	// Token: 0x04000331 RID: 817
+	public GameObject loadingPanel;
+
+	// Token: 0x04000332 RID: 818
+	public PanelPauseScript panelPause;
+
+	// Token: 0x04000333 RID: 819
+	private int nbrReward = 1;
+
+	// Token: 0x04000334 RID: 820
+	private LevelDataScript levelData;
+
+	// Token: 0x04000335 RID: 821
+	private bool onlyOnce;
+
+	// Token: 0x04000336 RID: 822
+	private bool canJumpChest;
+
+	// Token: 0x04000337 RID: 823
+	private int pos;
+
+	// Token: 0x04000338 RID: 824
+	private int savNbrReward;
+
+	// Token: 0x04000339 RID: 825
+	private bool canCallEnd;
+
+	// Token: 0x0400033A RID: 826
+	private bool buttonMenuOnce;
+
+	// Token: 0x0400033B RID: 827
+	private bool buttonReplayOnce;
+
+	// Token: 0x0400033C RID: 828
+	private RewardChestScript.loot secondLoot;
+
+	// Token: 0x0400033D RID: 829
+	private RectTransform[] recapPos;
+
+	// Token: 0x0400033E RID: 830
+	private GameSettingsScript settings;
+
+	// Token: 0x0400033F RID: 831
+	private SoundsScript soundsManager;
+
+	// Token: 0x04000340 RID: 832
+	private PanelEndScript panelEnd;
+
+	// Token: 0x020000A0 RID: 160
+	public enum loot
+	{
+		// Token: 0x04000342 RID: 834
+		gold,
+		// Token: 0x04000343 RID: 835
+		emerald,
+		// Token: 0x04000344 RID: 836
+		life,
+		// Token: 0x04000345 RID: 837
+		fly,
+		// Token: 0x04000346 RID: 838
+		tnt,
+		// Token: 0x04000347 RID: 839
+		nitro,
+		// Token: 0x04000348 RID: 840
+		shield,
+		// Token: 0x04000349 RID: 841
+		sleep,
+		// Token: 0x0400034A RID: 842
+		speed,
+		// Token: 0x0400034B RID: 843
+		skin_normal,
+		// Token: 0x0400034C RID: 844
+		skin_rare,
+		// Token: 0x0400034D RID: 845
+		skin_epic
+	}
+}
