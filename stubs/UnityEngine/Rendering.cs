@@ -1,0 +1,225 @@
+// Stand-in for the Unity engine (not the engine): rendering, sound, animation and assets. Nothing is
+// drawn or heard: these components record what they were asked (Animator.CurrentState, isPlaying...).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class Animator : Behaviour
+	{
+		Dictionary<string, bool> bools = new Dictionary<string, bool>();
+
+		// Stand-in only: the state last asked for by Play or CrossFade (the host's `show` prints it).
+		public string CurrentState { get; private set; }
+		public float speed = 1f;
+
+		public void Play(string stateName) { CurrentState = stateName; }
+		public void Play(string stateName, int layer) { CurrentState = stateName; }
+		public void Play(string stateName, int layer, float normalizedTime) { CurrentState = stateName; }
+		public void CrossFade(string stateName, float normalizedTransitionDuration) { CurrentState = stateName; }
+		public void SetBool(string name, bool value) { bools[name] = value; }
+		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
+	}
+
+	public class AudioClip : Object { }
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public bool mute;
+		public bool isPlaying { get; private set; }
+
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void PlayOneShot(AudioClip clip) { }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
+	}
+
+	public static class AudioListener
+	{
+		public static bool pause;
+		public static float volume = 1f;
+	}
+
+	public class ParticleSystem : Component
+	{
+		internal float startRotationYValue;
+		internal bool emissionEnabled = true;
+
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
+
+		public MainModule main { get { return new MainModule(this); } }
+		public EmissionModule emission { get { return new EmissionModule(this); } }
+
+		// As in the engine, the modules are structs whose setters write through to the system.
+		public struct MainModule
+		{
+			ParticleSystem system;
+			internal MainModule(ParticleSystem s) { system = s; }
+			public MinMaxCurve startRotationY
+			{
+				get { return new MinMaxCurve(system.startRotationYValue); }
+				set { system.startRotationYValue = value.constant; }
+			}
+		}
+
+		public struct EmissionModule
+		{
+			ParticleSystem system;
+			internal EmissionModule(ParticleSystem s) { system = s; }
+			public bool enabled { get { return system.emissionEnabled; } set { system.emissionEnabled = value; } }
+		}
+
+		public struct MinMaxCurve
+		{
+			public float constant;
+			public MinMaxCurve(float constant) { this.constant = constant; }
+			public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
+		}
+	}
+
+	public class Camera : Behaviour
+	{
+		public float fieldOfView = 60f;
+
+		public static Camera main
+		{
+			get
+			{
+				foreach (GameObject go in Engine.objects)
+				{
+					if (go.destroyed || go.tag != "MainCamera" || !go.activeInHierarchy) continue;
+					Camera c = go.GetComponent<Camera>();
+					if (c != null && c.enabled) return c;
+				}
+				return null;
+			}
+		}
+
+		// A plain perspective from the camera's transform: x and y in [0,1] on screen, z the depth.
+		public Vector3 WorldToViewportPoint(Vector3 position)
+		{
+			Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+			float halfHeight = local.z * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+			float halfWidth = halfHeight * Screen.width / Screen.height;
+			if (local.z == 0f) return new Vector3(0.5f, 0.5f, 0f);
+			return new Vector3(0.5f + local.x / (2f * halfWidth), 0.5f + local.y / (2f * halfHeight), local.z);
+		}
+	}
+
+	public class Renderer : Component
+	{
+		bool isEnabled = true;
+		public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
+		Material shared, instance;
+
+		// As in the engine, material gives this renderer its own copy of the shared material.
+		public Material material
+		{
+			get
+			{
+				if (instance == null)
+				{
+					instance = shared != null ? new Material(shared) : new Material((Shader)null);
+					instance.name = (shared != null ? shared.name : "Default-Material") + " (Instance)";
+					shared = instance;
+				}
+				return instance;
+			}
+			set { shared = value; instance = value; }
+		}
+		public Material sharedMaterial { get { return shared; } set { shared = value; instance = null; } }
+		public Material[] materials = new Material[0];
+	}
+
+	public class MeshRenderer : Renderer { }
+	public class SkinnedMeshRenderer : Renderer { }
+	public class TrailRenderer : Renderer { }
+
+	public class Mesh : Object { }
+
+	public class MeshFilter : Component
+	{
+		public Mesh mesh;
+		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
+	}
+
+	public class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+	}
+
+	public class Material : Object
+	{
+		public Shader shader;
+		public Color color = Color.white;
+		public Vector2 mainTextureOffset;
+
+		public Material(Shader shader) { this.shader = shader; }
+		public Material(Material source) { shader = source.shader; color = source.color; mainTextureOffset = source.mainTextureOffset; }
+
+		public void SetTextureOffset(string name, Vector2 value)
+		{
+			if (name == "_MainTex") mainTextureOffset = value;
+		}
+	}
+
+	public class Texture : Object { }
+	public class Texture2D : Texture { }
+
+	public class Sprite : Object { }
+
+	public static class Resources
+	{
+		static Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+		// Art is missing: a blank placeholder asset of that name (the same one for each ask).
+		public static T Load<T>(string path) where T : Object
+		{
+			string key = typeof(T).Name + ":" + path;
+			Object o;
+			if (!loaded.TryGetValue(key, out o))
+			{
+				o = typeof(T).GetConstructor(Type.EmptyTypes) != null ? (Object)Activator.CreateInstance(typeof(T)) : null;
+				if (!ReferenceEquals(o, null)) o.name = path;
+				loaded[key] = o;
+			}
+			return (T)o;
+		}
+	}
+
+	public class TextAsset : Object
+	{
+		string content;
+		public TextAsset(string text) { content = text; }
+		public string text { get { return content; } }
+		public byte[] bytes { get { return Encoding.UTF8.GetBytes(content); } }
+	}
+
+	// Reads a local file (a path or a file:// URL) at once; the coroutine yielding it resumes next frame.
+	public class WWW
+	{
+		public string text = "";
+		public string error;
+		public bool isDone { get { return true; } }
+
+		public WWW(string url)
+		{
+			string path = url.StartsWith("file://") ? url.Substring("file://".Length) : url;
+			if (url.Contains("://") && !url.StartsWith("file://"))
+			{
+				error = "No network here: " + url;
+				return;
+			}
+			try { text = File.ReadAllText(path); }
+			catch (Exception e) { error = e.Message; }
+		}
+	}
+}

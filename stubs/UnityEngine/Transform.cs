@@ -1,0 +1,99 @@
+// Stand-in for the Unity engine (not the engine): Transform (position, rotation and scale kept
+// relative to the parent) and RectTransform.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Transform : Component, IEnumerable
+	{
+		internal Vector3 localPos;
+		internal Quaternion localRot = Quaternion.identity;
+		internal Vector3 localScl = Vector3.one;
+		internal Transform parentT;
+		internal List<Transform> children = new List<Transform>();
+
+		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
+		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
+		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
+
+		public Vector3 lossyScale
+		{
+			get { return parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl); }
+		}
+
+		public Vector3 position
+		{
+			get { return parentT == null ? localPos : parentT.TransformPoint(localPos); }
+			set { localPos = parentT == null ? value : parentT.InverseTransformPoint(value); }
+		}
+
+		public Quaternion rotation
+		{
+			get { return parentT == null ? localRot : parentT.rotation * localRot; }
+			set { localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
+		}
+
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 right { get { return rotation * Vector3.right; } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
+
+		public Vector3 TransformPoint(Vector3 p)
+		{
+			return position + rotation * Vector3.Scale(lossyScale, p);
+		}
+		public Vector3 InverseTransformPoint(Vector3 p)
+		{
+			Vector3 local = Quaternion.Inverse(rotation) * (p - position);
+			Vector3 s = lossyScale;
+			return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
+		}
+
+		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
+		public void SetParent(Transform p) { SetParent(p, true); }
+		public void SetParent(Transform p, bool worldPositionStays)
+		{
+			bool wasActive = gameObject.activeInHierarchy;
+			Vector3 pos = position;
+			Quaternion rot = rotation;
+			if (parentT != null) parentT.children.Remove(this);
+			parentT = p;
+			if (p != null) p.children.Add(this);
+			if (worldPositionStays)
+			{
+				position = pos;
+				rotation = rot;
+			}
+			bool nowActive = gameObject.activeInHierarchy;
+			if (wasActive && !nowActive) Engine.Deactivated(gameObject);
+			else if (!wasActive && nowActive) Engine.Activated(gameObject);
+		}
+
+		public Transform root { get { return parentT == null ? this : parentT.root; } }
+		public int childCount { get { return children.Count; } }
+		public Transform GetChild(int index) { return children[index]; }
+		public Transform Find(string childName)
+		{
+			foreach (Transform c in children)
+				if (c.gameObject.name == childName) return c;
+			return null;
+		}
+		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
+
+		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
+		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+		{
+			Vector3 dir = worldPosition - position;
+			if (dir == Vector3.zero) return;
+			rotation = Quaternion.LookRotation(dir, worldUp);
+		}
+		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
+	}
+
+	public class RectTransform : Transform
+	{
+		public Vector2 sizeDelta;
+	}
+}

@@ -1,0 +1,77 @@
+// Stand-in for the Unity engine (not the engine): the UI components (UnityEngine.UI) and
+// UnityEvent/UnityAction (UnityEngine.Events). Nothing is drawn: the components hold what they show.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+
+	public abstract class UnityEventBase { }
+
+	public class UnityEvent : UnityEventBase
+	{
+		List<UnityAction> listeners = new List<UnityAction>();
+		public void AddListener(UnityAction call) { listeners.Add(call); }
+		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+		public void RemoveAllListeners() { listeners.Clear(); }
+		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
+	}
+
+	public class UnityEvent<T0> : UnityEventBase
+	{
+		List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
+		public void RemoveAllListeners() { listeners.Clear(); }
+		public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0); }
+	}
+}
+
+namespace UnityEngine.UI
+{
+	using UnityEngine.Events;
+
+	public class Graphic : Behaviour
+	{
+		public Color color = Color.white;
+		public Material material;
+		public RectTransform rectTransform { get { return (RectTransform)transform; } }
+	}
+
+	public class MaskableGraphic : Graphic { }
+
+	public class Text : MaskableGraphic
+	{
+		public string text = "";
+		public int fontSize = 14;
+	}
+
+	public class Image : MaskableGraphic
+	{
+		public Sprite sprite;
+		public float fillAmount = 1f;
+	}
+
+	public class Selectable : Behaviour
+	{
+		public bool interactable = true;
+	}
+
+	public class Button : Selectable
+	{
+		public class ButtonClickedEvent : UnityEvent { }
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+	}
+
+	public class Slider : Selectable
+	{
+		float min, max = 1f, current;
+
+		// As in the engine, the value stays within [minValue, maxValue].
+		public float value { get { return current; } set { current = Mathf.Clamp(value, min, max); } }
+		public float minValue { get { return min; } set { min = value; current = Mathf.Clamp(current, min, max); } }
+		public float maxValue { get { return max; } set { max = value; current = Mathf.Clamp(current, min, max); } }
+	}
+}
