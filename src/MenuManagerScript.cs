@@ -42,7 +42,8 @@ public class MenuManagerScript : MonoBehaviour {
 		if (!dontMove){
 			PosContentMap();
 		}
-		
+		// The challenge's return is handled: a level launched later from the map is a normal run.
+		settings.challenge = false;
 	}
 	
 	public void ScrollChange (Vector2 pos) {

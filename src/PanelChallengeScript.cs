@@ -52,7 +52,12 @@ public class PanelChallengeScript : MonoBehaviour {
 		PlayerPrefs.SetInt("notifChallenge", 0);
 		slider.value = 0;
 		// The stored flag defaults to 1, so the first visit clears the tier flags and
-		// lastChallenge; the flag is set back to 1 elsewhere.
+		// lastChallenge; the flag is set back to 1 on the first visit of each new day.
+		int today = UnbiasedTime.Instance.Now().Year * 1000 + UnbiasedTime.Instance.Now().DayOfYear;
+		if (PlayerPrefs.GetInt("dayChallenge", 0) != today) {
+			PlayerPrefs.SetInt("dayChallenge", today);
+			PlayerPrefs.SetInt("newDayChallenge", 1);
+		}
 		if (PlayerPrefs.GetInt("newDayChallenge", 1) == 1) {
 			PlayerPrefs.SetInt("newDayChallenge", 0);
 			PlayerPrefs.SetInt ("rewardWood", 0);
