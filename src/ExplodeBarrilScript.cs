@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Explodes once when the player touches it and may drop gold.
 /// </summary>
-public class ExplodeBarrilScript : MonoBehaviour {
+public class ExplodeBarrilScript : BoxScript {
 
     public ParticleSystem explodeParticles;
     public GameObject goldCanvas;
@@ -37,21 +37,26 @@ public class ExplodeBarrilScript : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider other)
 	{
+		if (other.gameObject.tag == "Player")
+		{
+            Explode();
+		}
+	}
+
+    public override void Explode()
+    {
         // A second trigger, or one from another collider, must not explode or reward twice.
         if (onlyOnce)
             return;
 
-		if (other.gameObject.tag == "Player")
-		{
-            onlyOnce = true;
+        onlyOnce = true;
 
-            barrilExplode.Play();
-			Instantiate(explodeParticles,transform.position + new Vector3(0,0.7f,0),Quaternion.identity);
-			anim.Play("BarrilDie");
-            if(reward)
-            	Invoke("LateReward",0.2f);
-		}
-	}
+        barrilExplode.Play();
+        Instantiate(explodeParticles,transform.position + new Vector3(0,0.7f,0),Quaternion.identity);
+        anim.Play("BarrilDie");
+        if(reward)
+            Invoke("LateReward",0.2f);
+    }
 
     public void LateReward()
     {

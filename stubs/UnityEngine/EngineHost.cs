@@ -448,6 +448,8 @@ namespace UnityEngine
 		{
 			Collider targetCollider = target.GetComponent<Collider>() ?? target.AddComponent<Collider>();
 			Collider otherCollider = other.GetComponent<Collider>() ?? other.AddComponent<Collider>();
+			// A disabled collider, or one of an inactive object, meets nothing.
+			if (!targetCollider.enabled || !otherCollider.enabled || !target.activeInHierarchy || !other.activeInHierarchy) return;
 			if (target.activeInHierarchy) Call(target, message, otherCollider, true, true);
 			if (other.activeInHierarchy && !other.destroyed) Call(other, message, targetCollider, true, true);
 		}

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not the engine): the UI components (UnityEngine.UI) and
 // UnityEvent/UnityAction (UnityEngine.Events). Nothing is drawn: the components hold what they show.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.Events
 {
@@ -12,20 +13,26 @@ namespace UnityEngine.Events
 
 	public class UnityEvent : UnityEventBase
 	{
+		List<UnityAction> persistent = new List<UnityAction>();
 		List<UnityAction> listeners = new List<UnityAction>();
+		// Stand-in only: a listener wired in the inspector (the host's part); RemoveAllListeners keeps it.
+		public void AddPersistentListener(UnityAction call) { persistent.Add(call); }
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
-		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
+		public void Invoke() { foreach (UnityAction a in persistent.Concat(listeners).ToArray()) a(); }
 	}
 
 	public class UnityEvent<T0> : UnityEventBase
 	{
+		List<UnityAction<T0>> persistent = new List<UnityAction<T0>>();
 		List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+		// Stand-in only: a listener wired in the inspector (the host's part); RemoveAllListeners keeps it.
+		public void AddPersistentListener(UnityAction<T0> call) { persistent.Add(call); }
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
-		public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0); }
+		public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in persistent.Concat(listeners).ToArray()) a(arg0); }
 	}
 }
 

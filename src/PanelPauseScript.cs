@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Pause panel of a level.
+/// </summary>
+public class PanelPauseScript : MonoBehaviour {
+}
