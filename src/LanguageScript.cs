@@ -391,6 +391,7 @@ public class LanguageScript : MonoBehaviour {
 		interface_fr[119]	=	"Classement journalier";
 		interface_fr[120]	=	"Récompenses";
 		interface_fr[121]	=	"Supprimer la pub";
+		interface_fr[122]	=	"Cadeau Facebook";
 		interface_fr[123]	=	"Rejoins vos amis!";
 		interface_fr[124]	=	"connect now!";
 		interface_fr[125]	=	"Évalue Kraken Land";
@@ -497,6 +498,19 @@ public class LanguageScript : MonoBehaviour {
 			return common_language[reference].ToUpper();
 		else
 			return "...";
+	}
+	/// <summary>
+	/// Named indices of the interface strings.
+	/// </summary>
+	public enum Title {
+		level = 7, shield = 21, sleep = 22, speed = 23, emerald = 32, gold = 33, lifeRenewal = 39,
+		flyingBoost = 40, tntBoost = 41, nitroBoost = 42, shieldBoost = 43, sleepBoost = 44,
+		speedBoost = 45, item = 46, youHave = 47, emeraldStock = 48, boost = 51, debuff = 52,
+		skins = 53, lifeStock = 54
+	}
+
+	public static string get_string(Title title){
+		return get_string((int)title);
 	}
 	/// <summary>
 	/// Same lookup as get_string but keeps the original casing.
