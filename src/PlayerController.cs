@@ -51,6 +51,8 @@ public class PlayerController : MonoBehaviour {
 		boostScript = GameObject.Find ("Boost").GetComponent<BoostScript> ();
 		cameraFollow = GameObject.Find ("Camera 3D").GetComponentInChildren<CameraFollowScript> ();
 		startPosition = transform.position;
+		// The shield's state is static: a shield from an earlier level does not carry over.
+		shield.RemoveShield ();
 	}
 
 	void Update () {
@@ -197,10 +199,12 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Back at the start position with the speed of a new life; bonuses, level and boosts reset.
+	/// Back at the start position with the speed of a new life; bonuses, level and boosts reset,
+	/// and a shield still up (a fall kills through it) is gone.
 	/// </summary>
 	void NewLife () {
 		transform.position = startPosition;
+		shield.RemoveShield ();
 		verticalSpeed = 0;
 		currSpeed = speed;
 		seagull = false;

@@ -30,7 +30,7 @@ namespace UnityEngine
 				{
 					string env = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH");
 					dataPath = !string.IsNullOrEmpty(env) ? env
-						: Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".voulpy-game");
+						: Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".platformer-game");
 					Directory.CreateDirectory(dataPath);
 				}
 				return dataPath;
