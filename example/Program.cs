@@ -7,14 +7,14 @@ using System.IO;
 /// </summary>
 public static class Program
 {
-    public static int Main(string[] args)
-    {
-        Host.Init();
-        Host.Command("load menu");
-        TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
-        string line;
-        while ((line = input.ReadLine()) != null)
-            Host.Command(line);
-        return 0;
-    }
+	public static int Main(string[] args)
+	{
+		Host.Init();
+		Host.Command("load menu");
+		TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+		string line;
+		while ((line = input.ReadLine()) != null)
+			Host.Command(line);
+		return 0;
+	}
 }
