@@ -372,6 +372,7 @@ public static class LevelScene
 		groundKill.AddComponent<GroundKillScript>();
 		GameObject fire = Make("Fire", null, 0f, 0f, 44f);
 		fire.AddComponent<DetectFireScript>();
+		fire.AddComponent<TriggerKillScript>();
 
 		// Secret areas (two, values 0 and 1).
 		foreach (int v in new int[] { 0, 1 })

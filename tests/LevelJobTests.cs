@@ -482,7 +482,7 @@ public class LevelJobTests
 	{
 		Load(3);
 		C("enter TotemFall");
-		foreach (string trap in new[] { "HammerTwo_kill", "Hammer", "TrapSpike_spikes", "TotemFall_hit", "Boomerang", "KillZone", "Crabe" })
+		foreach (string trap in new[] { "HammerTwo_kill", "Hammer", "TrapSpike_spikes", "TotemFall_hit", "Boomerang", "KillZone", "Fire", "Crabe" })
 		{
 			// The spikes and the falling totem kill only while their collider is on.
 			Collider collider = Obj(trap).GetComponent<Collider>();
@@ -493,7 +493,6 @@ public class LevelJobTests
 			C("wait 2.7");
 			Assert.False(PlayerDead);
 		}
-		C("enter Fire");
 		Assert.True(Get<ParticleSystem>("fire_particles").isPlaying);
 		// What a new life resets.
 		C("enter BonusPlaneur");
