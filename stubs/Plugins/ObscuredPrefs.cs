@@ -6,7 +6,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	public static class ObscuredPrefs
 	{
-		public static int GetInt(string key) { return PlayerPrefs.GetInt(key); }
 		public static int GetInt(string key, int defaultValue) { return PlayerPrefs.GetInt(key, defaultValue); }
 		public static void SetInt(string key, int value) { PlayerPrefs.SetInt(key, value); }
 		public static bool HasKey(string key) { return PlayerPrefs.HasKey(key); }

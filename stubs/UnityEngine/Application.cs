@@ -16,7 +16,7 @@ namespace UnityEngine
 		ChineseTraditional, Hindi, Unknown
 	}
 
-	public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { LinuxPlayer, Android }
 
 	public static class Application
 	{
@@ -128,16 +128,13 @@ namespace UnityEngine
 	{
 		public static float time { get { return (float)Engine.time; } }
 		public static float deltaTime { get { return (float)Engine.FrameTime; } }
-		public static float fixedDeltaTime { get { return (float)Engine.FrameTime; } }
 		public static float realtimeSinceStartup { get { return (float)Engine.time; } }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-		public static void DrawLine(Vector3 start, Vector3 end) { DrawLine(start, end, Color.white); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { Console.Error.WriteLine("DrawLine " + start + " " + end + " " + color); }
 	}
 

@@ -15,12 +15,6 @@ namespace UnityEngine
 
 		public static void Step() { Engine.Step(); }
 
-		public static void Wait(float seconds)
-		{
-			int n = Math.Max(1, (int)Math.Round(seconds * 60.0));
-			for (int i = 0; i < n; i++) Engine.Step();
-		}
-
 		public static void PressKey(KeyCode key) { Engine.keysNext.Add(key); }
 
 		public static void TriggerEnter(GameObject target, GameObject other) { Engine.Trigger(target, other, "OnTriggerEnter"); }
@@ -65,10 +59,8 @@ namespace UnityEngine
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
 		class Invocation { public MonoBehaviour mb; public string name; public double due; public float repeat; }
-		class DelayedDestroy { public Object obj; public double due; }
 		static List<Invocation> invokes = new List<Invocation>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
-		static List<DelayedDestroy> destroys = new List<DelayedDestroy>();
 
 		// ---------------------------------------------------------------- frame loop
 
@@ -85,7 +77,7 @@ namespace UnityEngine
 			{
 				foreach (MonoBehaviour mb in Scripts(go))
 				{
-					if (go.destroyed || go.destroyPending || !go.activeInHierarchy) break;
+					if (go.destroyed || !go.activeInHierarchy) break;
 					if (mb.destroyed || !mb.awakened || mb.started || !mb.enabled) continue;
 					mb.started = true;
 					CallMessage(mb, "Start");
@@ -97,7 +89,6 @@ namespace UnityEngine
 			RunCoroutines();
 			Broadcast("LateUpdate");
 			UpdateVisibility();
-			RunDestroys();
 			keysDown = new HashSet<KeyCode>();
 		}
 
@@ -107,7 +98,7 @@ namespace UnityEngine
 			{
 				foreach (MonoBehaviour mb in Scripts(go))
 				{
-					if (go.destroyed || go.destroyPending || !go.activeInHierarchy) break;
+					if (go.destroyed || !go.activeInHierarchy) break;
 					if (mb.destroyed || !mb.started || !mb.enabled) continue;
 					CallMessage(mb, message);
 				}
@@ -165,14 +156,6 @@ namespace UnityEngine
 				go.visible = vis;
 				Call(go, vis ? "OnBecameVisible" : "OnBecameInvisible", null, false, false);
 			}
-		}
-
-		static void RunDestroys()
-		{
-			List<DelayedDestroy> due = destroys.FindAll(d => d.due <= time + 1e-6);
-			destroys.RemoveAll(d => due.Contains(d));
-			foreach (DelayedDestroy d in due)
-				if (!d.obj.destroyed) DestroyNow(d.obj);
 		}
 
 		// ---------------------------------------------------------------- scenes
@@ -239,7 +222,7 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in Scripts(go))
 			{
-				if (go.destroyed || go.destroyPending || !go.activeInHierarchy) break;
+				if (go.destroyed || !go.activeInHierarchy) break;
 				ActivateScript(mb);
 			}
 		}
@@ -253,7 +236,7 @@ namespace UnityEngine
 				mb.awakened = true;
 				CallMessage(mb, "Awake");
 			}
-			if (go.destroyed || go.destroyPending || !go.activeInHierarchy || mb.destroyed) return;
+			if (go.destroyed || !go.activeInHierarchy || mb.destroyed) return;
 			if (mb.enabled && !mb.onEnableDone)
 			{
 				mb.onEnableDone = true;
@@ -298,12 +281,6 @@ namespace UnityEngine
 				mb.onEnableDone = false;
 				CallMessage(mb, "OnDisable");
 			}
-		}
-
-		internal static void ScheduleDestroy(Object obj, float t)
-		{
-			if (obj is GameObject && t <= 0f) ((GameObject)obj).destroyPending = true;
-			destroys.Add(new DelayedDestroy { obj = obj, due = time + Math.Max(0f, t) });
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -463,10 +440,6 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour mb, string name)
 		{
 			invokes.RemoveAll(i => ReferenceEquals(i.mb, mb) && (name == null || i.name == name));
-		}
-		internal static bool IsInvoking(MonoBehaviour mb, string name)
-		{
-			return invokes.Exists(i => ReferenceEquals(i.mb, mb) && i.name == name);
 		}
 
 		// ---------------------------------------------------------------- coroutines

@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		internal bool active = true;
 		internal bool keepOnLoad;
-		internal bool destroyPending;
 		internal bool visible;
 		Transform myTransform;
 
@@ -28,7 +27,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return myTransform; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy
 		{
@@ -49,8 +47,6 @@ namespace UnityEngine
 			if (wasActive && !nowActive) Engine.Deactivated(this);
 			else if (!wasActive && nowActive) Engine.Activated(this);
 		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -109,7 +105,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null, false); }
 		public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value, true); }
 		public void BroadcastMessage(string methodName) { Broadcast(methodName, null, false); }
-		public void BroadcastMessage(string methodName, object value) { Broadcast(methodName, value, true); }
 		void Broadcast(string methodName, object value, bool hasArg)
 		{
 			// Every active object of the hierarchy; one missing receiver overall is the error.

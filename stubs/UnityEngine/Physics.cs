@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		bool isEnabled = true;
 		public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
-		public bool isTrigger;
 	}
 
 	public class SphereCollider : Collider
@@ -16,11 +15,7 @@ namespace UnityEngine
 		public float radius = 0.5f;
 	}
 
-	public class BoxCollider : Collider
-	{
-		public Vector3 size = Vector3.one;
-		public Vector3 center;
-	}
+	public class BoxCollider : Collider { }
 
 	public class CharacterController : Collider
 	{
@@ -46,7 +41,6 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool isKinematic;
-		public bool useGravity = true;
 
 		public void MovePosition(Vector3 position) { transform.position = position; }
 	}

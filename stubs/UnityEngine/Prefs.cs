@@ -61,7 +61,6 @@ namespace UnityEngine
 		}
 		public static void SetInt(string key, int value) { Set(key, value); }
 
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static float GetFloat(string key, float defaultValue)
 		{
 			object v;

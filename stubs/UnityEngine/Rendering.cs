@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -16,33 +15,25 @@ namespace UnityEngine
 		public float speed = 1f;
 
 		public void Play(string stateName) { CurrentState = stateName; }
-		public void Play(string stateName, int layer) { CurrentState = stateName; }
 		public void Play(string stateName, int layer, float normalizedTime) { CurrentState = stateName; }
 		public void CrossFade(string stateName, float normalizedTransitionDuration) { CurrentState = stateName; }
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
 	}
 
 	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public float volume = 1f;
-		public bool mute;
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
 	}
 
 	public static class AudioListener
 	{
 		public static bool pause;
-		public static float volume = 1f;
 	}
 
 	public class ParticleSystem : Component
@@ -52,8 +43,6 @@ namespace UnityEngine
 
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
 
 		public MainModule main { get { return new MainModule(this); } }
 		public EmissionModule emission { get { return new EmissionModule(this); } }
@@ -135,21 +124,12 @@ namespace UnityEngine
 			}
 			set { shared = value; instance = value; }
 		}
-		public Material sharedMaterial { get { return shared; } set { shared = value; instance = null; } }
-		public Material[] materials = new Material[0];
 	}
 
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
 	public class TrailRenderer : Renderer { }
 
-	public class Mesh : Object { }
-
-	public class MeshFilter : Component
-	{
-		public Mesh mesh;
-		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
-	}
+	public class MeshFilter : Component { }
 
 	public class Shader : Object
 	{
@@ -170,9 +150,6 @@ namespace UnityEngine
 			if (name == "_MainTex") mainTextureOffset = value;
 		}
 	}
-
-	public class Texture : Object { }
-	public class Texture2D : Texture { }
 
 	public class Sprite : Object { }
 
@@ -200,7 +177,6 @@ namespace UnityEngine
 		string content;
 		public TextAsset(string text) { content = text; }
 		public string text { get { return content; } }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(content); } }
 	}
 
 	// Reads a local file (a path or a file:// URL) at once; the coroutine yielding it resumes next frame.
@@ -208,7 +184,6 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public string error;
-		public bool isDone { get { return true; } }
 
 		public WWW(string url)
 		{

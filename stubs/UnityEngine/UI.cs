@@ -18,7 +18,6 @@ namespace UnityEngine.Events
 		// Stand-in only: a listener wired in the inspector (the host's part); RemoveAllListeners keeps it.
 		public void AddPersistentListener(UnityAction call) { persistent.Add(call); }
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (UnityAction a in persistent.Concat(listeners).ToArray()) a(); }
 	}
@@ -30,7 +29,6 @@ namespace UnityEngine.Events
 		// Stand-in only: a listener wired in the inspector (the host's part); RemoveAllListeners keeps it.
 		public void AddPersistentListener(UnityAction<T0> call) { persistent.Add(call); }
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in persistent.Concat(listeners).ToArray()) a(arg0); }
 	}
@@ -52,13 +50,11 @@ namespace UnityEngine.UI
 	public class Text : MaskableGraphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 	}
 
 	public class Image : MaskableGraphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1f;
 	}
 
 	public class Selectable : Behaviour
@@ -74,11 +70,10 @@ namespace UnityEngine.UI
 
 	public class Slider : Selectable
 	{
-		float min, max = 1f, current;
+		float max = 1f, current;
 
-		// As in the engine, the value stays within [minValue, maxValue].
-		public float value { get { return current; } set { current = Mathf.Clamp(value, min, max); } }
-		public float minValue { get { return min; } set { min = value; current = Mathf.Clamp(current, min, max); } }
-		public float maxValue { get { return max; } set { max = value; current = Mathf.Clamp(current, min, max); } }
+		// As in the engine, the value stays within [minValue, maxValue] (minValue 0 here).
+		public float value { get { return current; } set { current = Mathf.Clamp(value, 0f, max); } }
+		public float maxValue { get { return max; } set { max = value; current = Mathf.Clamp(current, 0f, max); } }
 	}
 }
