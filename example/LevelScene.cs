@@ -705,12 +705,7 @@ public static class LevelScene
 
 	static GameObject Make(string name, GameObject parent)
 	{
-		GameObject go = new GameObject(name);
-		if (parent != null)
-		{
-			go.transform.SetParent(parent.transform, false);
-			go.transform.localPosition = Vector3.zero;
-		}
+		GameObject go = Kit.Make(name, parent);
 		made.Add(go);
 		return go;
 	}
@@ -731,9 +726,9 @@ public static class LevelScene
 
 	static Button MakeButton(string name, GameObject parent)
 	{
-		GameObject go = Make(name, parent);
-		go.AddComponent<Image>();
-		return go.AddComponent<Button>();
+		Button button = Kit.Button(name, parent);
+		made.Add(button.gameObject);
+		return button;
 	}
 
 	static GameObject MakeGold(string name, float x, float z, int value, bool emerald, bool nitroGold, int idEmerald, GameObject canvasPrefab)
