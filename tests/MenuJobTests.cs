@@ -152,6 +152,10 @@ public class MenuJobTests
 			}
 		}
 
+		// The map's background follows the scroll: 0..1 gives x 300..-300.
+		Cmd("call MenuManager MenuManagerScript.ScrollChange 0.25,0");
+		Assert.Equal(150f, Go("BackgroundMap").transform.localPosition.x, 3);
+
 		// The map is centred on the last level played (578 units a page)...
 		Cmd("load level_3");
 		Menu();
