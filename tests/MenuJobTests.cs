@@ -94,10 +94,8 @@ public class MenuJobTests
 		Assert.Contains("GemCounter [active] text=\"1234\"", second);
 	}
 
-	// ------------------------------------------------------------------ start-up in menu and level
-
-	[Fact]
-	public void Startup_MenuCountsSavedRecords_LevelStartsWithSavedStock()
+	// No saved time and no star on any level.
+	static void ClearRecords()
 	{
 		for (int i = 1; i <= 16; i++)
 		{
@@ -105,6 +103,14 @@ public class MenuJobTests
 			for (int j = 0; j < 3; j++)
 				PlayerPrefs.SetInt("level_" + i + "_" + j, 0);
 		}
+	}
+
+	// ------------------------------------------------------------------ start-up in menu and level
+
+	[Fact]
+	public void Startup_MenuCountsSavedRecords_LevelStartsWithSavedStock()
+	{
+		ClearRecords();
 		int[] gold1 = Persistent.MedalTimes(1), gold3 = Persistent.MedalTimes(3);
 		PlayerPrefs.SetFloat("best_record1", gold1[2] - 1);   // gold medal
 		PlayerPrefs.SetFloat("best_record2", 500f);           // no gold medal
@@ -173,12 +179,7 @@ public class MenuJobTests
 	[Fact]
 	public void Job3_MapShowsSavedProgress_TotalsRecountedOnEachLoad()
 	{
-		for (int i = 1; i <= 16; i++)
-		{
-			PlayerPrefs.SetFloat("best_record" + i, -1f);
-			for (int j = 0; j < 3; j++)
-				PlayerPrefs.SetInt("level_" + i + "_" + j, 0);
-		}
+		ClearRecords();
 		PlayerPrefs.SetInt("level_2_1", 1);
 		PlayerPrefs.SetInt("SecretLevel2", 1);
 		PlayerPrefs.SetInt("SecretLevel5", 2);
