@@ -154,7 +154,7 @@ namespace UnityEngine
 				}
 				if (vis == go.visible) continue;
 				go.visible = vis;
-				Call(go, vis ? "OnBecameVisible" : "OnBecameInvisible", null, false, false);
+				Call(go, vis ? "OnBecameVisible" : "OnBecameInvisible", null, false);
 			}
 		}
 
@@ -399,12 +399,12 @@ namespace UnityEngine
 		}
 
 		// The message to every script of the object; returns whether one had the method.
-		internal static bool Call(GameObject go, string name, object arg, bool hasArg, bool enabledOnly)
+		internal static bool Call(GameObject go, string name, object arg, bool hasArg)
 		{
 			bool any = false;
 			foreach (MonoBehaviour mb in Scripts(go))
 			{
-				if (mb.destroyed || (enabledOnly && !mb.enabled)) continue;
+				if (mb.destroyed) continue;
 				object result;
 				if (Invoke(mb, name, arg, hasArg, out result))
 				{
@@ -417,7 +417,7 @@ namespace UnityEngine
 
 		internal static void SendMessage(GameObject go, string name, object arg, bool hasArg)
 		{
-			if (!Call(go, name, arg, hasArg, false))
+			if (!Call(go, name, arg, hasArg))
 				Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
 
@@ -425,10 +425,10 @@ namespace UnityEngine
 		{
 			Collider targetCollider = target.GetComponent<Collider>() ?? target.AddComponent<Collider>();
 			Collider otherCollider = other.GetComponent<Collider>() ?? other.AddComponent<Collider>();
-			// A disabled collider, or one of an inactive object, meets nothing.
+			// A disabled collider, or one of an inactive object, meets nothing; disabled scripts get the message too.
 			if (!targetCollider.enabled || !otherCollider.enabled || !target.activeInHierarchy || !other.activeInHierarchy) return;
-			if (target.activeInHierarchy) Call(target, message, otherCollider, true, true);
-			if (other.activeInHierarchy && !other.destroyed) Call(other, message, targetCollider, true, true);
+			if (target.activeInHierarchy) Call(target, message, otherCollider, true);
+			if (other.activeInHierarchy && !other.destroyed) Call(other, message, targetCollider, true);
 		}
 
 		// ---------------------------------------------------------------- Invoke

@@ -110,7 +110,7 @@ namespace UnityEngine
 			// Every active object of the hierarchy; one missing receiver overall is the error.
 			bool any = false;
 			foreach (GameObject go in Engine.Hierarchy(this))
-				if (go.activeInHierarchy && Engine.Call(go, methodName, value, hasArg, false)) any = true;
+				if (go.activeInHierarchy && Engine.Call(go, methodName, value, hasArg)) any = true;
 			if (!any) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 
