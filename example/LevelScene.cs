@@ -303,9 +303,13 @@ public static class LevelScene
 		MakeBonus("BonusPlaneur", 0f, 20f, ActivateBonusScript.bonus.glider);
 		MakeBonus("BonusGrounder", 2f, 20f, ActivateBonusScript.bonus.grounder);
 		MakeBonus("BonusNitro", -2f, 20f, ActivateBonusScript.bonus.nitro);
+		// Glider circles of the plane mission, as many as its goal.
+		int plane = Array.IndexOf(Persistent.Missions[level - 1], MissionsDataScript.missions.plane);
+		for (int i = 1; plane >= 0 && i <= Persistent.Goals[level - 1][plane]; i++)
+			MakeChildTrigger(i == 1 ? "Circle" : "Circle_" + i, 0f, 21f + i, missions, "IncreaseCircle");
 
 		// Nitro gold rain: its trigger starts the rain (an event needing one action); the gold
-		// shows for timeToGetAll seconds.
+		// shows piece by piece, for timeToGetAll seconds.
 		GameObject nitroRewardGO = Make("NitroReward", null, 0f, 0.5f, 26f);
 		NitroRewardScript nitroReward = nitroRewardGO.AddComponent<NitroRewardScript>();
 		nitroReward.allNitroGold = new GameObject[6];
@@ -313,6 +317,7 @@ public static class LevelScene
 		{
 			GameObject item = MakeGold("NitroGold_" + i, 0f, 26f + i, 1, false, true, 0, goldCanvas);
 			item.transform.parent = nitroRewardGO.transform;
+			item.SetActive(false);
 			nitroReward.allNitroGold[i] = item;
 		}
 		nitroRewardGO.SetActive(false);

@@ -36,25 +36,28 @@ public static class Persistent
 		new[] { M.monster, M.tnt, M.secret },       // 16
 	};
 
-	/// <summary>Goals matching Missions (gold to collect, kills, jumps at most, ...; secret: 2 zones).</summary>
+	/// <summary>
+	/// Goals matching Missions: what the host's level holds (6 coin gold, 1 monster, 1 box, 1 TNT
+	/// kill, 6 nitro pieces, as many glider circles as the goal); jumps at most; secret: 2 zones.
+	/// </summary>
 	public static readonly int[][] Goals =
 	{
-		new[] { 5, 20, 2 },
-		new[] { 10, 1, 0 },
-		new[] { 15, 1, 1 },
+		new[] { 6, 20, 2 },
+		new[] { 6, 1, 0 },
+		new[] { 6, 1, 1 },
 		new[] { 2, 1, 25 },
-		new[] { 20, 5, 2 },
-		new[] { 2, 2, 2 },
-		new[] { 25, 2, 30 },
-		new[] { 10, 3, 0 },
-		new[] { 30, 2, 3 },
-		new[] { 2, 2, 30 },
-		new[] { 35, 10, 0 },
-		new[] { 4, 2, 3 },
-		new[] { 40, 3, 3 },
-		new[] { 15, 35, 2 },
-		new[] { 45, 5, 0 },
-		new[] { 4, 3, 2 },
+		new[] { 6, 6, 1 },
+		new[] { 1, 2, 2 },
+		new[] { 6, 1, 30 },
+		new[] { 6, 1, 0 },
+		new[] { 6, 2, 1 },
+		new[] { 2, 1, 30 },
+		new[] { 6, 6, 0 },
+		new[] { 1, 2, 1 },
+		new[] { 6, 3, 1 },
+		new[] { 6, 35, 2 },
+		new[] { 6, 1, 0 },
+		new[] { 1, 1, 2 },
 	};
 
 	/// <summary>Medal times of level N (seconds): entry 0 the easiest, entry 2 the hardest (gold).</summary>

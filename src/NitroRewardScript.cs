@@ -15,7 +15,7 @@ public class NitroRewardScript : MonoBehaviour {
 	void Awake(){
 		animNitro=new Animator[allNitroGold.Length];
 		for (int i=0;i<allNitroGold.Length;i++){
-			animNitro[i]=allNitroGold[i].GetComponentInChildren<Animator>();
+			animNitro[i]=allNitroGold[i].GetComponentInChildren<Animator>(true);
 		}
 	}
 	// Use this for initialization
