@@ -135,6 +135,9 @@ public static class Host
 				Need(words, 2);
 				GameObject go = FindObject(words[1], output);
 				if (go == null) break;
+				// On the map a shown lock lies over its level's launch button and takes the tap.
+				GameObject cover = go.name.StartsWith("Launch_") ? EngineHost.FindAny("Lock_" + go.name.Substring(7)) : null;
+				if (cover != null && cover.activeInHierarchy) go = cover;
 				Button button = go.GetComponent<Button>();
 				if (button == null) { output.AppendLine("error: " + go.name + " has no Button"); break; }
 				if (!go.activeInHierarchy) { output.AppendLine("error: " + go.name + " is not active"); break; }

@@ -106,7 +106,7 @@ public class PanelUpgradeScript : MonoBehaviour
 		}
 
 		speedValue.text 			= ""+bonusSettings.GetCurrSpeed(currBonus);
-		durationValue.text 			= bonusSettings.GetCurrDuration (currBonus)+"";
+		durationValue.text 			= bonusSettings.GetCurrDuration (currBonus).ToString ("G7");
 		if(currBonus != BonusSettingsScript.bonus.tnt)
 		{
 			durationValue.text 		+= LanguageScript.get_string (36).ToLower ();
@@ -124,7 +124,7 @@ public class PanelUpgradeScript : MonoBehaviour
 		{
 			canLevel 					= true;
 			upgradeSpeedValue.text 		= "+"+bonusSettings.GetNextSpeed(currBonus);
-			upgradeDurationValue.text 	= "+"+bonusSettings.GetNextDuration(currBonus);
+			upgradeDurationValue.text 	= "+"+bonusSettings.GetNextDuration(currBonus).ToString ("G7");
 			if(currBonus != BonusSettingsScript.bonus.tnt)
 			{
 				upgradeDurationValue.text += LanguageScript.get_string (36).ToLower ();
