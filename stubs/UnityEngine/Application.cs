@@ -9,11 +9,8 @@ namespace UnityEngine
 {
 	public enum SystemLanguage
 	{
-		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English,
-		Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian,
-		Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian,
-		Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified,
-		ChineseTraditional, Hindi, Unknown
+		Arabic, Danish, Dutch, Finnish, French, German, Hebrew, Indonesian, Italian, Japanese, Korean, Norwegian,
+		Portuguese, Russian, Spanish, Swedish, Turkish, ChineseSimplified, ChineseTraditional, Hindi, Unknown
 	}
 
 	public enum RuntimePlatform { LinuxPlayer, Android }
@@ -56,47 +53,25 @@ namespace UnityEngine
 							if (u == "HANT" || u == "TW" || u == "HK" || u == "MO") return SystemLanguage.ChineseTraditional;
 							if (u == "HANS" || u == "CN" || u == "SG") return SystemLanguage.ChineseSimplified;
 						}
-						return SystemLanguage.Chinese;
-					case "af": return SystemLanguage.Afrikaans;
+						return SystemLanguage.Unknown;
 					case "ar": return SystemLanguage.Arabic;
-					case "eu": return SystemLanguage.Basque;
-					case "be": return SystemLanguage.Belarusian;
-					case "bg": return SystemLanguage.Bulgarian;
-					case "ca": return SystemLanguage.Catalan;
-					case "cs": return SystemLanguage.Czech;
 					case "da": return SystemLanguage.Danish;
 					case "nl": return SystemLanguage.Dutch;
-					case "en": return SystemLanguage.English;
-					case "et": return SystemLanguage.Estonian;
-					case "fo": return SystemLanguage.Faroese;
 					case "fi": return SystemLanguage.Finnish;
 					case "fr": return SystemLanguage.French;
 					case "de": return SystemLanguage.German;
-					case "el": return SystemLanguage.Greek;
 					case "he": case "iw": return SystemLanguage.Hebrew;
 					case "hi": return SystemLanguage.Hindi;
-					case "hu": return SystemLanguage.Hungarian;
-					case "is": return SystemLanguage.Icelandic;
 					case "id": case "in": return SystemLanguage.Indonesian;
 					case "it": return SystemLanguage.Italian;
 					case "ja": return SystemLanguage.Japanese;
 					case "ko": return SystemLanguage.Korean;
-					case "lv": return SystemLanguage.Latvian;
-					case "lt": return SystemLanguage.Lithuanian;
 					case "nb": case "nn": case "no": return SystemLanguage.Norwegian;
-					case "pl": return SystemLanguage.Polish;
 					case "pt": return SystemLanguage.Portuguese;
-					case "ro": return SystemLanguage.Romanian;
 					case "ru": return SystemLanguage.Russian;
-					case "sr": case "hr": case "bs": case "sh": return SystemLanguage.SerboCroatian;
-					case "sk": return SystemLanguage.Slovak;
-					case "sl": return SystemLanguage.Slovenian;
 					case "es": return SystemLanguage.Spanish;
 					case "sv": return SystemLanguage.Swedish;
-					case "th": return SystemLanguage.Thai;
 					case "tr": return SystemLanguage.Turkish;
-					case "uk": return SystemLanguage.Ukrainian;
-					case "vi": return SystemLanguage.Vietnamese;
 					default: return SystemLanguage.Unknown;
 				}
 			}

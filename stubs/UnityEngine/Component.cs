@@ -42,7 +42,7 @@ namespace UnityEngine
 
 		public static void print(object message) { Debug.Log(message); }
 
-		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
+		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null, false); }
@@ -57,25 +57,22 @@ namespace UnityEngine
 			}
 			return Engine.StartCoroutine(this, routine, methodName);
 		}
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName, null); }
+		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
 	}
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal string methodName;
-		internal System.Collections.Generic.Stack<IEnumerator> stack = new System.Collections.Generic.Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal int resumeFrame;
 		internal double resumeTime;
-		internal Coroutine waitFor;
 		internal bool done;
 	}
 }

@@ -58,7 +58,7 @@ namespace UnityEngine
 		internal static HashSet<KeyCode> keysNext = new HashSet<KeyCode>();
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
-		class Invocation { public MonoBehaviour mb; public string name; public double due; public float repeat; }
+		class Invocation { public MonoBehaviour mb; public string name; public double due; }
 		static List<Invocation> invokes = new List<Invocation>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
 
@@ -114,9 +114,8 @@ namespace UnityEngine
 			foreach (Invocation inv in due)
 			{
 				if (!invokes.Contains(inv)) continue;
-				if (inv.repeat > 0f) inv.due += inv.repeat;
-				else invokes.Remove(inv);
-				if (inv.mb.destroyed) { invokes.Remove(inv); continue; }
+				invokes.Remove(inv);
+				if (inv.mb.destroyed) continue;
 				CallMessage(inv.mb, inv.name);
 			}
 		}
@@ -126,9 +125,7 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray())
 			{
 				if (c.done) continue;
-				if (c.waitFor != null && !c.waitFor.done) continue;
 				if (frame < c.resumeFrame || time < c.resumeTime - 1e-6) continue;
-				c.waitFor = null;
 				Advance(c);
 			}
 			coroutines.RemoveAll(c => c.done);
@@ -257,7 +254,7 @@ namespace UnityEngine
 			{
 				foreach (MonoBehaviour mb in Scripts(g))
 				{
-					StopCoroutines(mb, null, null);
+					StopCoroutines(mb, null);
 					if (mb.onEnableDone && !mb.destroyed)
 					{
 						mb.onEnableDone = false;
@@ -313,7 +310,7 @@ namespace UnityEngine
 		static void DestroyScript(MonoBehaviour mb)
 		{
 			if (mb.destroyed) return;
-			StopCoroutines(mb, null, null);
+			StopCoroutines(mb, null);
 			invokes.RemoveAll(i => ReferenceEquals(i.mb, mb));
 			if (mb.onEnableDone)
 			{
@@ -360,22 +357,7 @@ namespace UnityEngine
 				Debug.LogError("Failed to call function " + name + " of class " + mb.GetType().Name + ": wrong number of parameters");
 				return true;
 			}
-			object[] args = new object[0];
-			if (chosen.GetParameters().Length == 1)
-			{
-				Type pt = chosen.GetParameters()[0].ParameterType;
-				object a = arg;
-				if (a != null && !pt.IsInstanceOfType(a))
-				{
-					try { a = pt.IsEnum ? Enum.ToObject(pt, a) : Convert.ChangeType(a, pt); }
-					catch (Exception)
-					{
-						Debug.LogError("Failed to call function " + name + " of class " + mb.GetType().Name + ": wrong parameter type");
-						return true;
-					}
-				}
-				args = new object[] { a };
-			}
+			object[] args = chosen.GetParameters().Length == 1 ? new object[] { arg } : new object[0];
 			try { result = chosen.Invoke(mb, args); }
 			catch (TargetInvocationException e) { LogException(e.InnerException ?? e); }
 			return true;
@@ -433,9 +415,9 @@ namespace UnityEngine
 
 		// ---------------------------------------------------------------- Invoke
 
-		internal static void AddInvoke(MonoBehaviour mb, string name, float delay, float repeat)
+		internal static void AddInvoke(MonoBehaviour mb, string name, float delay)
 		{
-			invokes.Add(new Invocation { mb = mb, name = name, due = time + delay, repeat = repeat });
+			invokes.Add(new Invocation { mb = mb, name = name, due = time + delay });
 		}
 		internal static void CancelInvoke(MonoBehaviour mb, string name)
 		{
@@ -451,8 +433,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { owner = mb, methodName = methodName };
-			c.stack.Push(routine);
+			Coroutine c = new Coroutine { owner = mb, methodName = methodName, routine = routine };
 			coroutines.Add(c);
 			Advance(c);
 			return c;
@@ -460,37 +441,28 @@ namespace UnityEngine
 
 		static void Advance(Coroutine c)
 		{
-			while (!c.done)
+			bool moved;
+			try { moved = c.routine.MoveNext(); }
+			catch (Exception e)
 			{
-				if (c.stack.Count == 0) { c.done = true; return; }
-				IEnumerator top = c.stack.Peek();
-				bool moved;
-				try { moved = top.MoveNext(); }
-				catch (Exception e)
-				{
-					LogException(e);
-					c.done = true;
-					return;
-				}
-				if (c.done) return;
-				if (!moved) { c.stack.Pop(); continue; }
-				object y = top.Current;
-				c.resumeFrame = frame + 1;
-				c.resumeTime = 0;
-				if (y is WaitForSeconds) c.resumeTime = time + ((WaitForSeconds)y).seconds;
-				else if (y is Coroutine) c.waitFor = (Coroutine)y;
-				else if (y is IEnumerator) { c.stack.Push((IEnumerator)y); continue; }
+				LogException(e);
+				c.done = true;
 				return;
 			}
+			if (c.done) return;
+			if (!moved) { c.done = true; return; }
+			object y = c.routine.Current;
+			c.resumeFrame = frame + 1;
+			c.resumeTime = 0;
+			if (y is WaitForSeconds) c.resumeTime = time + ((WaitForSeconds)y).seconds;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, string name, Coroutine routine)
+		internal static void StopCoroutines(MonoBehaviour mb, string name)
 		{
 			foreach (Coroutine c in coroutines)
 			{
 				if (!ReferenceEquals(c.owner, mb)) continue;
 				if (name != null && c.methodName != name) continue;
-				if (routine != null && !ReferenceEquals(c, routine)) continue;
 				c.done = true;
 			}
 		}
@@ -522,7 +494,6 @@ namespace UnityEngine
 			map[st] = t;
 			t.localPos = st.localPos;
 			t.localRot = st.localRot;
-			t.localScl = st.localScl;
 			((RectTransform)t).sizeDelta = st is RectTransform ? ((RectTransform)st).sizeDelta : Vector2.zero;
 			if (parent != null) { t.parentT = parent; parent.children.Add(t); }
 			foreach (Component c in src.components)
@@ -545,7 +516,7 @@ namespace UnityEngine
 				if (t == typeof(MonoBehaviour)) continue;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if (f.IsInitOnly) continue;
 					f.SetValue(dst, CopyValue(f.GetValue(src), map));
 				}
 			}
@@ -559,21 +530,6 @@ namespace UnityEngine
 			{
 				Object mapped;
 				return map.TryGetValue(o, out mapped) ? mapped : o;
-			}
-			if (value is Array)
-			{
-				Array a = (Array)((Array)value).Clone();
-				if (a.Rank == 1)
-					for (int i = 0; i < a.Length; i++) a.SetValue(CopyValue(a.GetValue(i), map), i);
-				return a;
-			}
-			if (value is UnityEngine.Events.UnityEventBase) return Activator.CreateInstance(value.GetType(), true);
-			Type vt = value.GetType();
-			if (vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>))
-			{
-				IList list = (IList)Activator.CreateInstance(vt);
-				foreach (object e in (IList)value) list.Add(CopyValue(e, map));
-				return list;
 			}
 			return value;
 		}

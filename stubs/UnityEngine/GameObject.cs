@@ -87,19 +87,18 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		public T[] GetComponentsInChildren<T>()
 		{
 			List<T> list = new List<T>();
-			CollectInChildren(list, includeInactive);
+			CollectInChildren(list);
 			return list.ToArray();
 		}
-		void CollectInChildren<T>(List<T> list, bool includeInactive)
+		void CollectInChildren<T>(List<T> list)
 		{
-			if (!includeInactive && !activeInHierarchy) return;
+			if (!activeInHierarchy) return;
 			list.AddRange(GetComponents<T>());
 			foreach (Transform child in myTransform.children)
-				child.gameObject.CollectInChildren(list, includeInactive);
+				child.gameObject.CollectInChildren(list);
 		}
 
 		public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null, false); }

@@ -1,9 +1,6 @@
 // Stand-in for the Unity engine (not the engine): Object, the base of every engine object, and the
 // inspector attributes. Written from the game's callers.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {

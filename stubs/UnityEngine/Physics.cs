@@ -47,13 +47,12 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, -1); }
-		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
+		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
 			List<Collider> hits = new List<Collider>();
 			foreach (GameObject go in Engine.objects.ToArray())
 			{
-				if (go.destroyed || !go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
+				if (go.destroyed || !go.activeInHierarchy) continue;
 				if (Vector3.Distance(go.transform.position, position) > radius) continue;
 				foreach (Collider c in go.GetComponents<Collider>())
 					if (c.enabled) hits.Add(c);

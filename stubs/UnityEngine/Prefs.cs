@@ -27,7 +27,6 @@ namespace UnityEngine
 						if (p.Length != 3) continue;
 						if (p[0] == "i") values[p[1]] = int.Parse(p[2], CultureInfo.InvariantCulture);
 						else if (p[0] == "f") values[p[1]] = float.Parse(p[2], CultureInfo.InvariantCulture);
-						else if (p[0] == "s") values[p[1]] = p[2].Replace("\\n", "\n").Replace("\\t", "\t").Replace("\\\\", "\\");
 					}
 				}
 				return values;
@@ -41,7 +40,6 @@ namespace UnityEngine
 			{
 				if (kv.Value is int) sb.Append("i\t").Append(kv.Key).Append('\t').Append(((int)kv.Value).ToString(CultureInfo.InvariantCulture));
 				else if (kv.Value is float) sb.Append("f\t").Append(kv.Key).Append('\t').Append(((float)kv.Value).ToString("R", CultureInfo.InvariantCulture));
-				else sb.Append("s\t").Append(kv.Key).Append('\t').Append(((string)kv.Value).Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\t", "\\t"));
 				sb.Append('\n');
 			}
 			File.WriteAllText(FilePath, sb.ToString());

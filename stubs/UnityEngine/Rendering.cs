@@ -8,8 +8,6 @@ namespace UnityEngine
 {
 	public class Animator : Behaviour
 	{
-		Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
 		// Stand-in only: the state last asked for by Play or CrossFade (the host's `show` prints it).
 		public string CurrentState { get; private set; }
 		public float speed = 1f;
@@ -17,17 +15,15 @@ namespace UnityEngine
 		public void Play(string stateName) { CurrentState = stateName; }
 		public void Play(string stateName, int layer, float normalizedTime) { CurrentState = stateName; }
 		public void CrossFade(string stateName, float normalizedTransitionDuration) { CurrentState = stateName; }
-		public void SetBool(string name, bool value) { bools[name] = value; }
+		public void SetBool(string name, bool value) { }
 	}
 
 	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
 	{
-		public bool isPlaying { get; private set; }
-
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
 	}
 
@@ -38,32 +34,21 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		internal float startRotationYValue;
-		internal bool emissionEnabled = true;
-
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 
-		public MainModule main { get { return new MainModule(this); } }
-		public EmissionModule emission { get { return new EmissionModule(this); } }
+		public MainModule main { get { return new MainModule(); } }
+		public EmissionModule emission { get { return new EmissionModule(); } }
 
-		// As in the engine, the modules are structs whose setters write through to the system.
+		// As in the engine, the modules are structs; what their setters are given is not kept.
 		public struct MainModule
 		{
-			ParticleSystem system;
-			internal MainModule(ParticleSystem s) { system = s; }
-			public MinMaxCurve startRotationY
-			{
-				get { return new MinMaxCurve(system.startRotationYValue); }
-				set { system.startRotationYValue = value.constant; }
-			}
+			public MinMaxCurve startRotationY { set { } }
 		}
 
 		public struct EmissionModule
 		{
-			ParticleSystem system;
-			internal EmissionModule(ParticleSystem s) { system = s; }
-			public bool enabled { get { return system.emissionEnabled; } set { system.emissionEnabled = value; } }
+			public bool enabled { set { } }
 		}
 
 		public struct MinMaxCurve
@@ -138,17 +123,10 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Shader shader;
-		public Color color = Color.white;
-		public Vector2 mainTextureOffset;
+		public Material(Shader shader) { }
+		public Material(Material source) { }
 
-		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; color = source.color; mainTextureOffset = source.mainTextureOffset; }
-
-		public void SetTextureOffset(string name, Vector2 value)
-		{
-			if (name == "_MainTex") mainTextureOffset = value;
-		}
+		public void SetTextureOffset(string name, Vector2 value) { }
 	}
 
 	public class Sprite : Object { }

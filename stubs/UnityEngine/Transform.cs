@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (not the engine): Transform (position, rotation and scale kept
-// relative to the parent) and RectTransform.
+// Stand-in for the Unity engine (not the engine): Transform (position and rotation kept relative
+// to the parent) and RectTransform.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -9,16 +9,10 @@ namespace UnityEngine
 	{
 		internal Vector3 localPos;
 		internal Quaternion localRot = Quaternion.identity;
-		internal Vector3 localScl = Vector3.one;
 		internal Transform parentT;
 		internal List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-
-		public Vector3 lossyScale
-		{
-			get { return parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl); }
-		}
 
 		public Vector3 position
 		{
@@ -34,13 +28,11 @@ namespace UnityEngine
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
-			return position + rotation * Vector3.Scale(lossyScale, p);
+			return position + rotation * p;
 		}
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
-			Vector3 local = Quaternion.Inverse(rotation) * (p - position);
-			Vector3 s = lossyScale;
-			return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
+			return Quaternion.Inverse(rotation) * (p - position);
 		}
 
 		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
