@@ -287,7 +287,6 @@ public static class Host
 		if (type == typeof(string)) return s;
 		if (type == typeof(int)) return int.Parse(s, inv);
 		if (type == typeof(float)) return float.Parse(s, inv);
-		if (type == typeof(double)) return double.Parse(s, inv);
 		if (type == typeof(bool)) return bool.Parse(s);
 		if (type.IsEnum) return Enum.Parse(type, s, true);
 		if (type == typeof(Vector3) || type == typeof(Vector2))

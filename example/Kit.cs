@@ -35,16 +35,14 @@ public static class Kit
 	/// <summary>A GameObject with an Image (no sprite, white).</summary>
 	public static Image Image(string name, GameObject parent)
 	{
-		Image i = Make(name, parent).AddComponent<Image>();
-		i.color = Color.white;
-		return i;
+		return Make(name, parent).AddComponent<Image>();
 	}
 
 	/// <summary>A GameObject with an Image and a Button whose onClick runs the given actions, as the inspector's OnClick list does.</summary>
 	public static Button Button(string name, GameObject parent, params Action[] onClick)
 	{
 		GameObject go = Make(name, parent);
-		go.AddComponent<Image>().color = Color.white;
+		go.AddComponent<Image>();
 		Button b = go.AddComponent<Button>();
 		foreach (Action a in onClick)
 		{
@@ -59,7 +57,6 @@ public static class Kit
 	{
 		Slider s = Make(name, parent).AddComponent<Slider>();
 		s.maxValue = max;
-		s.value = 0;
 		return s;
 	}
 

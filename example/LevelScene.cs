@@ -88,16 +88,10 @@ public static class LevelScene
 		ETCJoystick joystick = joystickGO.AddComponent<ETCJoystick>();
 		followThum.joystick = joystick;
 		followThum.rectBack = (RectTransform)joystickGO.transform;
-		followThum.rectThumb = (RectTransform)Make("Thumb", joystickGO).transform;
+		followThum.rectThumb = joystick.thumb = (RectTransform)Make("Thumb", joystickGO).transform;
 		GameObject fakeJoystick = Make("FakeJoystick", joystickArea);
 		followThum.fakeJoystick = (RectTransform)fakeJoystick.transform;
 		joystick.onMoveEnd.AddPersistentListener(followThum.ComeBackSmooth);
-		// The plug-in's own part: its thumb sits under the finger (the drag, up to 120 px from
-		// where the joystick rests) and comes back to the base's centre when let go.
-		RectTransform thumb = followThum.rectThumb;
-		Transform rest = joystickArea.transform;
-		joystick.onMove.AddPersistentListener(v => thumb.position = rest.position + new Vector3(v.x, v.y, 0f) * 120f);
-		joystick.onMoveEnd.AddPersistentListener(() => thumb.localPosition = Vector3.zero);
 		GameObject jumpGO = Make("jump", controller);
 		jumpGO.AddComponent<Image>();
 		ETCTouchPad touchPad = jumpGO.AddComponent<ETCTouchPad>();
@@ -163,7 +157,7 @@ public static class LevelScene
 		removed.AddComponent<Text>();
 		removed.AddComponent<Animator>();
 
-		// Gem shop and the "not enough gold" pop-up.
+		// Gem shop.
 		GameObject panelGemsGO = Make("PanelGems", canvas);
 		PanelGemsScript panelGems = panelGemsGO.AddComponent<PanelGemsScript>();
 		panelGems.mainGO = Make("gems_main", panelGemsGO);
@@ -171,17 +165,6 @@ public static class LevelScene
 		Button gemsClose = MakeButton("gems_close", panelGems.mainGO);
 		gemsClose.onClick.AddListener(panelGems.Hide);
 		panelGems.mainGO.SetActive(false);
-
-		GameObject needEmeraldGO = Make("Panel_needEmerald", canvas);
-		PanelNeedEmeraldScript needEmerald = needEmeraldGO.AddComponent<PanelNeedEmeraldScript>();
-		needEmerald.popUp = Make("need_emerald_popup", needEmeraldGO);
-		Label(needEmerald.popUp, 60);
-		needEmerald.priceText = Make("need_emerald_price", needEmerald.popUp).AddComponent<Text>();
-		needEmerald.goldText = Make("need_emerald_gold", needEmerald.popUp).AddComponent<Text>();
-		needEmerald.panelGems = panelGems;
-		MakeButton("need_emerald_buy", needEmerald.popUp).onClick.AddListener(needEmerald.Buy);
-		MakeButton("need_emerald_close", needEmerald.popUp).onClick.AddListener(needEmerald.Close);
-		needEmerald.popUp.SetActive(false);
 
 		// Boost shop: three gem bundles for the boost asked for.
 		GameObject panelBoostGO = Make("Panel_boost", canvas);
@@ -482,20 +465,6 @@ public static class LevelScene
 		billboard.AddComponent<CameraFacingBillboard>().m_Camera = mainCamera.GetComponent<Camera>();
 
 		MakeChildTrigger("CameraClear", 0f, 114f, mainCamera, "ClearFollowPlatform");
-
-		GameObject decor = Make("Decor", null, 0f, 0f, 120f);
-		Make("Axe", decor).AddComponent<AxeScript>();
-		Make("DetectPlayer", decor).AddComponent<DetectPlayerScript>();
-		Make("EndLevel", decor).AddComponent<EndLevelScript>();
-		Make("MeshCombine", decor).AddComponent<SimpleMeshCombineMaster>();
-		EnableSceneScript enableScene = Make("EnableScene", decor).AddComponent<EnableSceneScript>();
-		enableScene.element = new GameObject[0];
-		enableScene.prefab = new GameObject[0];
-		RenderStaticScript renderStatic = Make("RenderStatic", decor).AddComponent<RenderStaticScript>();
-		renderStatic.ref_shaderGrey = new Shader();
-		renderStatic.ref_normalShader = new Shader();
-		renderStatic.ref_normalShaderOutline = new Shader();
-		renderStatic.ref_normalShaderSpecularRim = new Shader();
 
 		GameObject stopGO = Make("ButtonStop", null, 0f, 0f, 200f);
 		ButtonStopScript stop = stopGO.AddComponent<ButtonStopScript>();

@@ -90,21 +90,11 @@ public static class Persistent
 
 		new GameObject("AB").AddComponent<ABScript>();
 
-		BuildMedalReference();
-	}
-
-	/// <summary>
-	/// MedalReference (MedalReferenceScript and ChallengeReferenceScript): a scene object, not a
-	/// persistent one, found by name by GameSettings (menu) and the level's challenge panel.
-	/// </summary>
-	public static GameObject BuildMedalReference()
-	{
+		// MedalReference (medal and challenge times): a scene object, not a persistent one, found
+		// by name by GameSettings (menu) and the level's challenge panel.
 		GameObject medal = new GameObject("MedalReference");
-		MedalReferenceScript medalRef = medal.AddComponent<MedalReferenceScript>();
-		ChallengeReferenceScript challengeRef = medal.AddComponent<ChallengeReferenceScript>();
-		FillTimes(medalRef, MedalTimes);
-		FillTimes(challengeRef, ChallengeTimes);
-		return medal;
+		FillTimes(medal.AddComponent<MedalReferenceScript>(), MedalTimes);
+		FillTimes(medal.AddComponent<ChallengeReferenceScript>(), ChallengeTimes);
 	}
 
 	static void FillTimes(MonoBehaviour script, Func<int, int[]> times)
@@ -130,10 +120,7 @@ public static class Persistent
 		{
 			if (field.FieldType != typeof(TextAsset))
 				continue;
-			string shortName = field.Name.EndsWith("_xml") ? field.Name.Substring(0, field.Name.Length - 4) : field.Name;
-			string path = Path.Combine(dir, shortName + ".xml");
-			if (!File.Exists(path))
-				path = Path.Combine(dir, field.Name + ".xml");
+			string path = Path.Combine(dir, field.Name.Replace("_xml", ".xml"));
 			if (File.Exists(path))
 				field.SetValue(language, new TextAsset(File.ReadAllText(path)));
 		}

@@ -9,7 +9,6 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		Host.Init();
 		Host.Command("load menu");
 		TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
 		string line;

@@ -5,18 +5,21 @@ using UnityEngine.Events;
 
 public class ETCJoystick : MonoBehaviour
 {
-	public class OnMoveHandler : UnityEvent<Vector2> { }
-	public class OnMoveEndHandler : UnityEvent { }
+	public UnityEvent<Vector2> onMove = new UnityEvent<Vector2>();
+	public UnityEvent onMoveEnd = new UnityEvent();
+	public RectTransform thumb;
 
-	public OnMoveHandler onMove = new OnMoveHandler();
-	public OnMoveEndHandler onMoveEnd = new OnMoveEndHandler();
+	// The plug-in's own part: its thumb sits under the finger (the drag, up to 120 px from where
+	// the joystick rests, its parent) and comes back to the base's centre when let go.
+	void Awake()
+	{
+		onMove.AddPersistentListener(v => thumb.position = transform.parent.position + new Vector3(v.x, v.y, 0f) * 120f);
+		onMoveEnd.AddPersistentListener(() => thumb.localPosition = Vector3.zero);
+	}
 }
 
 public class ETCTouchPad : MonoBehaviour
 {
-	public class OnTouchStartHandler : UnityEvent { }
-	public class OnTouchUpHandler : UnityEvent { }
-
-	public OnTouchStartHandler onTouchStart = new OnTouchStartHandler();
-	public OnTouchUpHandler onTouchUp = new OnTouchUpHandler();
+	public UnityEvent onTouchStart = new UnityEvent();
+	public UnityEvent onTouchUp = new UnityEvent();
 }
