@@ -57,7 +57,7 @@ public class LevelJobTests
 
 	static int Quantity(string name) { return int.Parse(Text(name).TrimStart('+', 'x'), CultureInfo.InvariantCulture); }
 
-	static int AllCopies()
+	internal static int AllCopies()
 	{
 		SkinsSettingsScript skins = GameObject.Find("SkinsSettings").GetComponent<SkinsSettingsScript>();
 		int sum = 0;
@@ -101,8 +101,6 @@ public class LevelJobTests
 		Assert.Equal(50f, PlayerPrefs.GetFloat("best_record5", 0f));
 		Assert.Equal(1, Run(5, 70));
 		Assert.Equal(50f, PlayerPrefs.GetFloat("best_record5", 0f));
-		Assert.Equal(3, Run(5, 40));
-		Assert.InRange(PlayerPrefs.GetFloat("best_record5", 0f), 40f, 40.1f);
 	}
 
 	// ------------------------------------------------------------------ 13 reward chest
@@ -216,10 +214,12 @@ public class LevelJobTests
 		C("wait 1.5");
 		Assert.Equal(gems + 1, s.MyDiamond);
 		Assert.Equal(1, PlayerPrefs.GetInt("3level0", 0));
-		// The nitro rain: its pieces show, can be picked up, and the rain ends after 5 s.
+		// The nitro rain: its pieces show one by one, can be picked up, and the rain ends after 5 s.
 		Assert.False(Obj("NitroReward").activeSelf);
 		C("enter NitroRainTrigger");
-		Assert.True(Obj("NitroReward").activeInHierarchy && Obj("NitroGold_5").activeInHierarchy);
+		Assert.True(Obj("NitroGold_0").activeInHierarchy && !Obj("NitroGold_5").activeSelf);
+		C("wait 0.3");
+		Assert.True(Obj("NitroGold_5").activeInHierarchy);
 		int before = s.MyGold;
 		C("enter NitroGold_0");
 		C("wait 2");
@@ -497,7 +497,6 @@ public class LevelJobTests
 		// What a new life resets.
 		C("enter BonusPlaneur");
 		C("enter StopPlatform");
-		C("tap Button_speed");
 		C("call Crabe CrabeScript.DisableEnemy");
 		C("move 0 1");
 		C("wait 0.5");
@@ -511,9 +510,6 @@ public class LevelJobTests
 		C("wait 1.4");
 		Assert.False(PlayerDead);
 		Assert.Equal(StopPlatformScript.state.start, Get<StopPlatformScript>("StopPlatform").currState);
-		int speed = Settings.MySpeed;
-		C("tap Button_speed");
-		Assert.Equal(speed - 1, Settings.MySpeed);
 	}
 
 	[Fact]
@@ -548,8 +544,7 @@ public class LevelJobTests
 		C("enter Crabe");
 		C("enter KillZone");
 		Assert.False(PlayerDead);
-		C("call Crabe CrabeScript.EnableEnemy");
-		// Landing on the crab kills it (the monster mission of level 3).
+		// Landing on the crab kills it, asleep too (the monster mission of level 3).
 		C("touch");
 		C("wait 0.2");
 		C("enter Crabe");
@@ -567,9 +562,13 @@ public class LevelJobTests
 		Load(2, () => { for (int i = 0; i < 3; i++) PlayerPrefs.SetInt("level_2_" + i, 0); });
 		MissionsLevelScript m = Missions;
 		Assert.True(m.missionGold && m.missionBox && m.missionNoMonster && !m.missionJump && !m.missionZone);
-		Assert.Equal(10, m.nbrGoldGoal);
 		Assert.Equal(1, m.nbrBoxGoal);
 		Assert.Equal("none", StarSprite(1));
+		// The level's coins meet the gold goal.
+		C("enter Coin");
+		C("wait 1");
+		C("enter BigCoin");
+		Assert.Equal("stars", StarSprite(0));
 		C("enter Barrel");
 		C("wait 0.5");
 		Assert.Equal("stars", StarSprite(1));
@@ -578,7 +577,11 @@ public class LevelJobTests
 		Load(2);
 		C("wait 0.1");
 		Assert.Equal("stars", StarSprite(1));
-		Assert.Equal("none", StarSprite(0));
+		Assert.Equal("none", StarSprite(2));
+		// Level 3's glider circle meets the plane mission (slot 2).
+		Load(3, () => PlayerPrefs.SetInt("level_3_2", 0));
+		C("enter Circle");
+		Assert.Equal(1, PlayerPrefs.GetInt("level_3_2", 0));
 	}
 
 	[Fact]

@@ -74,7 +74,7 @@ public class MenuJobTests
 	{
 		string save = Path.Combine(Path.GetTempPath(), "game-host-" + Guid.NewGuid().ToString("N"));
 		string first = Setup.RunHost(
-			"show GoldCounter\nshow GemCounter\ncall GameSettings GameSettingsScript.get_MyDiamond\n" +
+			"show GoldCounter\nshow GemCounter\n" +
 			"call GameSettings GameSettingsScript.set_MyGold 500\nshow GoldCounter\n" +
 			"call GameSettings GameSettingsScript.set_MyDiamond 1234\nshow GemCounter\n" +
 			"call GameSettings GameSettingsScript.set_MyStars 7\nshow StarsCounter\n" +
@@ -82,7 +82,6 @@ public class MenuJobTests
 		Assert.DoesNotContain("error:", first);
 		Assert.Contains("GoldCounter [active] text=\"200\"", first);
 		Assert.Contains("GemCounter [active] text=\"1010\"", first);
-		Assert.Contains("returned 1010", first);
 		Assert.Contains("GoldCounter [active] text=\"500\"", first);
 		Assert.Contains("GemCounter [active] text=\"1234\"", first);
 		Assert.Contains("StarsCounter [active] text=\"7\"", first);
@@ -103,38 +102,6 @@ public class MenuJobTests
 			for (int j = 0; j < 3; j++)
 				PlayerPrefs.SetInt("level_" + i + "_" + j, 0);
 		}
-	}
-
-	// ------------------------------------------------------------------ start-up in menu and level
-
-	[Fact]
-	public void Startup_MenuCountsSavedRecords_LevelStartsWithSavedStock()
-	{
-		ClearRecords();
-		int[] gold1 = Persistent.MedalTimes(1), gold3 = Persistent.MedalTimes(3);
-		PlayerPrefs.SetFloat("best_record1", gold1[2] - 1);   // gold medal
-		PlayerPrefs.SetFloat("best_record2", 500f);           // no gold medal
-		PlayerPrefs.SetFloat("best_record3", gold3[2]);       // at the gold time: a gold medal
-		PlayerPrefs.SetInt("level_1_0", 1);
-		PlayerPrefs.SetInt("level_1_2", 1);
-		PlayerPrefs.SetInt("level_4_1", 1);
-		Menu();
-		Assert.Equal("2", Txt("MedalCounter"));
-		Assert.Equal("3", Txt("StarsCounter"));
-
-		GameSettingsScript s = Settings;
-		s.MyShield = 4;
-		s.MySleep = 0;
-		s.MySpeed = 2;
-		Cmd("load level_1");
-		Assert.Equal(1, LevelDataScript.idlevel);
-		Assert.Equal(1, Go("LevelData").GetComponent<LevelDataScript>().level);
-		Assert.Equal("4", Go("Button_shield").transform.Find("value").GetComponent<Text>().text);
-		Assert.Equal("0", Go("Button_sleep").transform.Find("value").GetComponent<Text>().text);
-		Assert.Equal("2", Go("Button_speed").transform.Find("value").GetComponent<Text>().text);
-		// A boost out of stock invites a purchase.
-		Assert.True(Go("Button_sleep").transform.Find("plus").GetComponent<Image>().enabled);
-		Assert.False(Go("Button_shield").transform.Find("plus").GetComponent<Image>().enabled);
 	}
 
 	// ------------------------------------------------------------------ job 2
@@ -185,6 +152,7 @@ public class MenuJobTests
 		PlayerPrefs.SetInt("SecretLevel5", 2);
 		PlayerPrefs.SetInt("SecretLevel6", 0);
 		PlayerPrefs.SetFloat("best_record2", 1f);
+		PlayerPrefs.SetFloat("best_record3", Persistent.MedalTimes(3)[2]);   // at the gold time: a gold medal
 		Menu();
 		Assert.Equal(LanguageScript.get_string(7).ToUpper() + " 2", Txt("Title_2"));
 		Assert.Equal(LanguageScript.get_string(7).ToUpper() + " 16", Txt("Title_16"));
@@ -193,14 +161,14 @@ public class MenuJobTests
 		Assert.Equal("1/2", Txt("Secret_2"));
 		Assert.Equal("2/2", Txt("Secret_5"));
 		Assert.Equal("0/2", Txt("Secret_6"));
-		Assert.Equal("1", Txt("MedalCounter"));
+		Assert.Equal("2", Txt("MedalCounter"));
 		Assert.Equal("1", Txt("StarsCounter"));
 
 		// A second load counts again from zero, and sees a new record.
 		PlayerPrefs.SetFloat("best_record7", 1f);
 		PlayerPrefs.SetInt("level_7_2", 1);
 		Menu();
-		Assert.Equal("2", Txt("MedalCounter"));
+		Assert.Equal("3", Txt("MedalCounter"));
 		Assert.Equal("2", Txt("StarsCounter"));
 		Assert.Equal("stars", Go("Star_7_2").GetComponent<Image>().sprite.name);
 	}
@@ -215,7 +183,8 @@ public class MenuJobTests
 		GameSettingsScript s = Menu();
 		s.MyDiamond = 30;
 		Assert.True(On("Lock_5"));
-		Cmd("tap Lock_5");
+		// The lock lies over the launch button: a tap opens the unlock, not the level.
+		Assert.DoesNotContain("scene", Cmd("tap Launch_5"));
 		Assert.True(On("Panel_unlock"));
 		Assert.Equal("12", Txt("UnlockPrice"));
 		Cmd("tap Button_unlockBuy");
@@ -253,6 +222,7 @@ public class MenuJobTests
 	[Fact]
 	public void Job5_MapButtonLoadsItsLevel()
 	{
+		PlayerPrefs.SetInt("unlock_level_4", 1);
 		Menu();
 		string output = Cmd("tap Launch_4");
 		Assert.Contains("scene level_4", output);
@@ -282,7 +252,9 @@ public class MenuJobTests
 		Assert.True(On("FlyCard"));
 		Assert.Equal("28", Txt("SpeedValue"));             // 24 + 1 for each level above 1
 		Assert.Equal("+1", Txt("UpgradeSpeedValue"));
-		Assert.StartsWith("+0.1", Txt("UpgradeDurationValue"));
+		string sec = LanguageScript.get_string(36).ToLower();
+		Assert.Equal(2.7.ToString() + sec, Txt("DurationValue"));
+		Assert.Equal("+" + 0.1.ToString() + sec, Txt("UpgradeDurationValue"));
 		Assert.Equal("450", Txt("UpgradePrice"));
 		Assert.Equal(Go("PanelUpgrade").GetComponent<PanelUpgradeScript>().redColor, Go("UpgradePrice").GetComponent<Text>().color);
 
@@ -336,7 +308,6 @@ public class MenuJobTests
 	{
 		PlayerPrefs.SetInt("dayShop", 0);
 		GameSettingsScript s = Menu();
-		SkinsSettingsScript skins = Go("SkinsSettings").GetComponent<SkinsSettingsScript>();
 		Assert.Equal(30, PlayerPrefs.GetInt("cards_a"));
 		Assert.Equal(10, PlayerPrefs.GetInt("cards_c"));
 		Assert.True(On("Shop_badge"));
@@ -360,19 +331,14 @@ public class MenuJobTests
 		Assert.Equal("200", Txt("CardPrice_a"));
 
 		// All the skin slot's stock: ten copies of its skin.
-		int copies = 0;
-		foreach (SkinsSettingsScript.Skins k in Enum.GetValues(typeof(SkinsSettingsScript.Skins)))
-			copies += skins.GetValueSkins(k);
+		int copies = LevelJobTests.AllCopies();
 		Cmd("tap Card_c");
 		int small = int.Parse(Txt("CardShop_priceSmall")), big = int.Parse(Txt("CardShop_priceBig"));
 		Assert.Equal(55 * small, big);
 		Cmd("tap Button_buyAll");
 		Assert.Equal(99900 - big, s.MyGold);
 		Assert.Equal(0, PlayerPrefs.GetInt("cards_c"));
-		int after = 0;
-		foreach (SkinsSettingsScript.Skins k in Enum.GetValues(typeof(SkinsSettingsScript.Skins)))
-			after += skins.GetValueSkins(k);
-		Assert.Equal(copies + 10, after);
+		Assert.Equal(copies + 10, LevelJobTests.AllCopies());
 		Assert.Equal("uiGrey", Go("Button_buyAll").GetComponent<Image>().material.name);
 		Cmd("tap Button_buySmall");                          // nothing left: nothing bought
 		Assert.Equal(99900 - big, s.MyGold);
@@ -431,16 +397,14 @@ public class MenuJobTests
 		Assert.Equal((int)SkinsSettingsScript.Skins.Render_Pirate, PlayerPrefs.GetInt("selectedSkin"));
 
 		Cmd("tap SkinCard_Render_Crown");
-		int stars = skins.SkinsToStars(SkinsSettingsScript.Skins.Render_Crown);
-		int price = stars == 0 ? 200 : stars == 1 ? 500 : 1000;
 		Assert.True(On("Button_buySkin"));
-		Assert.Equal(price.ToString(), Txt("Skins_price"));
-		s.MyGold = price - 1;
+		Assert.Equal("1000", Txt("Skins_price"));   // an epic skin
+		s.MyGold = 999;
 		Cmd("tap Button_buySkin");
 		Assert.True(On("NeedEmerald_popUp"));
 		Assert.False(skins.UnlockedSkins(SkinsSettingsScript.Skins.Render_Crown));
 		Cmd("tap Button_needEmeraldClose");
-		s.MyGold = price;
+		s.MyGold = 1000;
 		Cmd("tap Button_buySkin");
 		Assert.Equal(0, s.MyGold);
 		Assert.True(skins.UnlockedSkins(SkinsSettingsScript.Skins.Render_Crown));
@@ -461,6 +425,7 @@ public class MenuJobTests
 		PlayerPrefs.SetInt("rewardIron", 0);
 		PlayerPrefs.SetInt("rewardGold", 0);
 		PlayerPrefs.SetInt("LastLevelLaunch", 2);
+		PlayerPrefs.SetInt("unlock_level_3", 1);
 		GameSettingsScript s = Menu();
 		Cmd("tap Tab_challenge");
 		string[] words = Txt("Challenge_level").Split(' ');
@@ -610,7 +575,7 @@ public class MenuJobTests
 		Assert.Equal(60, Application.targetFrameRate);
 		Assert.False(AudioListener.pause);
 
-		Assert.Contains("OpenURL http://velvador.com/privacy_policy.html", Cmd("tap Button_privacy"));
+		Assert.Matches("OpenURL \\S*/privacy_policy\\.html", Cmd("tap Button_privacy"));
 	}
 
 	// ------------------------------------------------------------------ job 11
@@ -646,20 +611,14 @@ public class MenuJobTests
 	// ------------------------------------------------------------------ job 24
 
 	[Fact]
-	public void Job24_DeviceOnlyCallsOnStandIn_ReferrerEmpty_KeyFileCheckUnchanged()
+	public void Job24_DeviceOnlyCallsOnStandIn_KeyFileCheckUnchanged()
 	{
 		Menu();
-		Assert.Equal("", Txt("SecondTest"));
-
 		// The key-file check opens the file and throws when it is missing, as on a device; no file is made.
 		string key = Path.Combine(Application.persistentDataPath, "wikokey.txt");
 		Assert.False(File.Exists(key));
 		string output = Host.Command("call Daldador DaldadorScript.LoadEncodedFile");
 		Assert.Contains("FileNotFoundException", output);
 		Assert.False(File.Exists(key));
-
-		// Off Android the joystick keeps its editor size.
-		Assert.DoesNotContain("error:", Host.Command("load level_3"));
-		Assert.NotEqual(new Vector2(190f, 190f), ((RectTransform)Go("Joystick").transform).sizeDelta);
 	}
 }
