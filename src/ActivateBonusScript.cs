@@ -39,7 +39,7 @@ public class ActivateBonusScript : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider other){
 		
-		if (this.taken) {
+		if (this.taken || other.gameObject.tag != "Player") {
 			return;
 		}
 

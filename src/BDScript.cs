@@ -50,6 +50,7 @@ public class BDScript : MonoBehaviour {
 		isPlaying = false;
 		music.Play ();
 
+		HideAll ();
 		plans [8].SetActive (true);
 		gameObject.SetActive (false);
 	}

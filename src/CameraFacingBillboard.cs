@@ -30,7 +30,7 @@ public class CameraFacingBillboard : MonoBehaviour
 		// reverse turns the object to face the opposite way.
 		if (m_Camera != null && !reverse) {
 			myTransform.LookAt (myTransform.position + cameraTransfom.rotation * Vector3.back, cameraTransfom.rotation * Vector3.up);
-		} else {
+		} else if (m_Camera != null) {
 			myTransform.LookAt (myTransform.position - cameraTransfom.rotation * Vector3.back, cameraTransfom.rotation * Vector3.up);
 		}
 	}

@@ -154,7 +154,6 @@ public class GameSettingsScript : MonoBehaviour {
         set
         {
             life = value;
-            life = 10;
             CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("mylife", life);
             OnValueChange();
         }

@@ -121,7 +121,7 @@ public class GliderScript : MonoBehaviour {
                 canFly = false;
                 playerController.StopUsingGlider();
                 var mainConfig = removeGlider.main ;
-                mainConfig .startRotationY = myTransform.rotation.y;            
+                mainConfig .startRotationY = myTransform.rotation.eulerAngles.y * Mathf.Deg2Rad;            
                 removeGlider.Play();
                 canvasSlider.SetActive(false);
             }

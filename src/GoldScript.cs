@@ -122,8 +122,10 @@ public class GoldScript : MonoBehaviour {
             audioSource.Play();
             if (nitroGold)
                 levelData.lootNitro(value);
-            else
+            else if (!emerald)
                 levelData.lootGold(value, true);
+            else
+                LootEmerald();
             goldModel.SetActive(false);
             // The model hides immediately, and the object is deactivated after 2 s so the
             // particles and sound can finish.

@@ -220,14 +220,14 @@ public class MissionsDataScript : MonoBehaviour {
 			return missionsLevel.currJump;
 		}
 		if (currMission==missions.monster){
-			return missionsLevel.currMonster;
+			return missionsLevel.currMonster+missionsLevel.currMonsterElement;
 		}
 		if (currMission==missions.nitro){
 			return missionsLevel.currNitroGold;
 		}
 		// noMonster reports the monster kill count; the mission passes only while it stays at 0.
 		if (currMission==missions.noMonster){
-			return missionsLevel.currMonster;
+			return missionsLevel.currMonster+missionsLevel.currMonsterElement;
 		}
 		if (currMission==missions.plane){
 			return missionsLevel.currCircle;

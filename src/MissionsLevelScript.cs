@@ -222,7 +222,7 @@ public class MissionsLevelScript : MonoBehaviour {
 	/// </summary>
 	public void CheckAtEnd(){
 		
-		if (missionNoMonster && currMonster==0){
+		if (missionNoMonster && (currMonster+currMonsterElement)==0){
 			ValideMissions(reference[3]);
 		}
 		

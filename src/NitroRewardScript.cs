@@ -21,6 +21,7 @@ public class NitroRewardScript : MonoBehaviour {
 	// Use this for initialization
 	void OnEnable () {
 		pos=0;
+		pulse=false;
 		StartCoroutine("DelayNitro");
 		// realtimeSinceStartup keeps ticking under a paused timeScale, so the reward ends on
 		// wall-clock time.

@@ -171,7 +171,9 @@ public class OneCardScript : MonoBehaviour
         SkinsSettingsScript.Skins enumCard = (SkinsSettingsScript.Skins)System.Enum.Parse(typeof(SkinsSettingsScript.Skins), currCard.ToString());
         int value = skinsSettings.SkinsToStars(enumCard);
         // The star rating indexes allStars directly, so it must stay within the length of that
-        // array.
+        // array. The stars of the slot's previous card are hidden first.
+        foreach (GameObject star in allStars)
+            star.SetActive(false);
         allStars[value].SetActive(true);
         if (icon.sprite == null || icon.sprite.name != currCard.ToString())
         {

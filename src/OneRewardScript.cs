@@ -276,9 +276,9 @@ public class OneRewardScript : MonoBehaviour
             numericText.text = "x" + quantity;
         }
 
-        // The upgrade highlight appears when progress before the reward already reached the level
+        // The upgrade highlight appears when progress after the reward reaches the level
         // threshold. At BonusSettingsScript.maxLevel, only the maxed colour is applied.
-        if (startBonus >= settings.levelUpRef[currLevelItem - 1])
+        if (endBonus >= settings.levelUpRef[currLevelItem - 1])
         {
             ActivateUpgrade();
         }
@@ -305,9 +305,15 @@ public class OneRewardScript : MonoBehaviour
         yield return new WaitForSeconds((0.9f + 0.4f));
         int sliderValue = (int)slider.value;
 
-        // Only skin counts below 9 are moved. The new value is capped at 10, the skin maximum. For
-        // example, 7 + 5 shows 10/10. The step always adds skinsQuantity, even for boost sliders.
-        if (sliderValue < 9)
+        // A bonus slider moves to the progress after the reward, out of its level threshold.
+        if (bonusBoostCard.activeSelf)
+        {
+            slider.value = endBonus;
+            sliderText.text = endBonus + "/" + slider.maxValue;
+        }
+        // Only skin counts below 10 are moved. The new value is capped at 10, the skin maximum. For
+        // example, 7 + 5 shows 10/10.
+        else if (sliderValue < 10)
         {
             sliderValue += skinsQuantity;
             if (sliderValue >= 10)

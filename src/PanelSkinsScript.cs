@@ -60,12 +60,15 @@ public class PanelSkinsScript : MonoBehaviour
                 count++;
             }
         }
-        // With zero buyable cards the badge is left as it was, so a badge shown earlier stays
-        // visible.
+        // With zero buyable cards the badge is hidden.
         if(count > 0)
         {
             notif.SetActive(true);
             textNotif.text = count.ToString();
+        }
+        else
+        {
+            notif.SetActive(false);
         }
     }
 

@@ -44,8 +44,7 @@ public class RecapRewardScript : MonoBehaviour
 		// Default caption is "+quantity"; the booster branches below replace it with "x" plus
 		// quantity, e.g. "x5".
 		this.TextQuantity.text = "+" + this.quantity + string.Empty;
-		// A skin slot still runs the loot checks below; currLoot defaults to gold, so resourceGo
-		// is switched back on with the coin icon unless PreparElement set another loot.
+		// A skin slot shows only the skin; the loot checks below are for the other slots.
 		if (this.isSkins)
 		{
 			this.BBGo.SetActive(false);
@@ -54,7 +53,7 @@ public class RecapRewardScript : MonoBehaviour
 			this.TextQuantity.text = "+" + this.quantity;
 		}
 		// Currency loots use the resource icon, boosters use the BB image.
-		if (this.currLoot == RecapRewardScript.loot.gold)
+		else if (this.currLoot == RecapRewardScript.loot.gold)
 		{
 			this.resourceGo.SetActive(true);
 			this.iconResource.sprite = Resources.Load<Sprite>("coin");

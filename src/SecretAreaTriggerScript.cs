@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Secret area trigger. The count of found areas per level is stored under "SecretLevel" plus
-/// level, and each area has its own flag keyed with value appended.
+/// level, and each area has its own flag keyed with "_" and value appended.
 /// </summary>
 public class SecretAreaTriggerScript : MonoBehaviour
 {
@@ -37,10 +37,10 @@ public class SecretAreaTriggerScript : MonoBehaviour
 			this.once = true;
 			// The count is capped at 2 and an area already found in an earlier run is not counted
 			// again.
-			if (SecretAreaTriggerScript.nbrSecretDiscover != 2 && PlayerPrefs.GetInt("SecretLevel" + this.levelData.level + this.value, 0) == 0)
+			if (SecretAreaTriggerScript.nbrSecretDiscover != 2 && PlayerPrefs.GetInt("SecretLevel" + this.levelData.level + "_" + this.value, 0) == 0)
 			{
 				SecretAreaTriggerScript.nbrSecretDiscover++;
-				PlayerPrefs.SetInt("SecretLevel" + this.levelData.level + this.value, 1);
+				PlayerPrefs.SetInt("SecretLevel" + this.levelData.level + "_" + this.value, 1);
 			}
 			this.SecretUI.text = (LanguageScript.get_string(29) + " " + SecretAreaTriggerScript.nbrSecretDiscover + "/2").ToUpper();
 			// FindSecretArea is called on every entry, and a second time when the count reaches 2.

@@ -130,6 +130,26 @@ public class LevelJobTests
 		Assert.Equal("+" + q1, Text("Recap_0_quantity"));
 		Assert.Equal(q2, Quantity("Recap_1_quantity"));
 		Assert.Equal(q3, Quantity("Recap_2_quantity"));
+		// A seagull card taking level 5's progress from 3 to 7 of 6: the slider reads 7/6 and the
+		// upgrade shows. A skin card at 9 copies moves to 10/10; its recap slot shows no coin.
+		OneRewardScript card = Get<OneRewardScript>("RewardCard");
+		int level = s.MyLevelSeagull, seagulls = s.MySeagull;
+		s.MyLevelSeagull = 5;
+		s.MySeagull = 2 + 3 + 4 + 5 + 3;
+		card.ShowElement(OneRewardScript.loot.fly, 4);
+		Assert.True(Obj("card_upgrade").activeSelf);
+		C("wait 1.5");
+		Assert.Equal("7/6", Text("card_slider_text"));
+		s.MyLevelSeagull = level;
+		s.MySeagull = seagulls;
+		foreach (string skin in Enum.GetNames(typeof(OneRewardScript.skinsNormal)))
+			PlayerPrefs.SetInt("skin_" + skin, 9);
+		card.ShowElement(OneRewardScript.loot.skins_normal, 1, Get<RecapRewardScript>("Recap_0"));
+		C("wait 1.5");
+		Assert.Equal("10/10", Text("card_slider_text"));
+		Get<RecapRewardScript>("Recap_0").Show();
+		Assert.True(Obj("Recap_0_skin").activeSelf);
+		Assert.False(Obj("Recap_0_resource").activeSelf);
 		C("tap ButtonMenu");
 		C("wait 0.2");
 		Assert.Equal("menu", EngineHost.SceneName);
@@ -229,6 +249,15 @@ public class LevelJobTests
 		Assert.False(Obj("NitroReward").activeSelf);
 		Load(3);
 		Assert.False(Obj("Emerald").activeSelf);
+		// An emerald worth more than 1 is taken on touch: a gem, saved, no gold.
+		Load(3, () => PlayerPrefs.SetInt("3level0", 0));
+		gold = s.MyGold;
+		gems = s.MyDiamond;
+		Get<GoldScript>("Emerald").value = 2;
+		C("enter Emerald");
+		Assert.Equal(gold, s.MyGold);
+		Assert.Equal(gems + 1, s.MyDiamond);
+		Assert.Equal(1, PlayerPrefs.GetInt("3level0", 0));
 	}
 
 	// ------------------------------------------------------------------ 15 bonuses
@@ -597,6 +626,13 @@ public class LevelJobTests
 		C("enter ButtonStop");
 		C("wait 0.5");
 		Assert.Equal(0, PlayerPrefs.GetInt("level_2_2", 0));
+		// A crab killed by the fire is a kill too.
+		Load(2);
+		C("enter Fire Crabe");
+		C("enter StartLine");
+		C("enter ButtonStop");
+		C("wait 0.5");
+		Assert.Equal(0, PlayerPrefs.GetInt("level_2_2", 0));
 		Load(2);
 		C("enter StartLine");
 		Assert.Equal(0, PlayerPrefs.GetInt("level_2_2", 0));
@@ -643,7 +679,7 @@ public class LevelJobTests
 	[Fact]
 	public void SecretAreas_EachCountsOnce_TextOneThenTwoOfTwo_CountKept()
 	{
-		Load(6, () => { foreach (string k in new[] { "SecretLevel6", "SecretLevel60", "SecretLevel61", "level_6_2" }) PlayerPrefs.SetInt(k, 0); });
+		Load(6, () => { foreach (string k in new[] { "SecretLevel6", "SecretLevel6_0", "SecretLevel6_1", "level_6_2" }) PlayerPrefs.SetInt(k, 0); });
 		C("enter SecretArea_1");
 		Assert.True(Obj("secret_text").activeSelf);
 		Assert.EndsWith(" 1/2", Text("secret_text"));
@@ -661,6 +697,11 @@ public class LevelJobTests
 		C("enter SecretArea_1");
 		Assert.EndsWith(" 2/2", Text("secret_text"));
 		Assert.Equal(2, PlayerPrefs.GetInt("SecretLevel6", 0));
+		// Level 1's first area has its own flag, apart from level 10's count.
+		Load(1, () => { foreach (string k in new[] { "SecretLevel1", "SecretLevel1_0", "SecretLevel10" }) PlayerPrefs.SetInt(k, 0); });
+		C("enter SecretArea_1");
+		Assert.Equal(1, PlayerPrefs.GetInt("SecretLevel1", 0));
+		Assert.Equal(0, PlayerPrefs.GetInt("SecretLevel10", 0));
 	}
 
 	// ------------------------------------------------------------------ 21 mechanisms

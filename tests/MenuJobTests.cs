@@ -78,7 +78,8 @@ public class MenuJobTests
 			"call GameSettings GameSettingsScript.set_MyGold 500\nshow GoldCounter\n" +
 			"call GameSettings GameSettingsScript.set_MyDiamond 1234\nshow GemCounter\n" +
 			"call GameSettings GameSettingsScript.set_MyStars 7\nshow StarsCounter\n" +
-			"call GameSettings GameSettingsScript.set_MyMedalGold 3\nshow MedalCounter\n", save: save);
+			"call GameSettings GameSettingsScript.set_MyMedalGold 3\nshow MedalCounter\n" +
+			"call GameSettings GameSettingsScript.set_MyLife 25\nshow LifeCounter\n", save: save);
 		Assert.DoesNotContain("error:", first);
 		Assert.Contains("GoldCounter [active] text=\"200\"", first);
 		Assert.Contains("GemCounter [active] text=\"1010\"", first);
@@ -86,11 +87,13 @@ public class MenuJobTests
 		Assert.Contains("GemCounter [active] text=\"1234\"", first);
 		Assert.Contains("StarsCounter [active] text=\"7\"", first);
 		Assert.Contains("MedalCounter [active] text=\"3\"", first);
+		Assert.Contains("LifeCounter [active] text=\"25\"", first);
 
 		// The second start reads the save: no second gift of 1000 gems.
-		string second = Setup.RunHost("show GoldCounter\nshow GemCounter\n", save: save);
+		string second = Setup.RunHost("show GoldCounter\nshow GemCounter\nshow LifeCounter\n", save: save);
 		Assert.Contains("GoldCounter [active] text=\"500\"", second);
 		Assert.Contains("GemCounter [active] text=\"1234\"", second);
+		Assert.Contains("LifeCounter [active] text=\"25\"", second);
 	}
 
 	// No saved time and no star on any level.
@@ -363,6 +366,12 @@ public class MenuJobTests
 		Assert.Equal(30, PlayerPrefs.GetInt("cards_a"));
 		Assert.Equal(10, PlayerPrefs.GetInt("cards_c"));
 		Assert.True(On("Shop_badge"));
+		// The skin slot drawn again with another skin shows that skin's stars alone.
+		OneCardScript c = Go("Card_c").GetComponent<OneCardScript>();
+		c.SameCard(OneCardScript.card.Render_Crown);
+		c.SameCard(OneCardScript.card.Render_Bonnet);
+		Assert.True(On("CardStar_c_0"));
+		Assert.False(On("CardStar_c_2"));
 	}
 
 	// ------------------------------------------------------------------ job 8
