@@ -12,7 +12,6 @@ using UnityEngine.UI;
 /// </summary>
 public class RewardChestScript : MonoBehaviour
 {
-	// Token: 0x06000328 RID: 808 RVA: 0x000100C0 File Offset: 0x0000E2C0
 	private void Awake()
 	{
 		this.levelData = GameObject.Find("LevelData").GetComponent<LevelDataScript>();
@@ -27,7 +26,6 @@ public class RewardChestScript : MonoBehaviour
 		this.panelEnd = base.GetComponent<PanelEndScript>();
 	}
 
-	// Token: 0x06000329 RID: 809 RVA: 0x000021F5 File Offset: 0x000003F5
 	private void Start()
 	{
 		// In challenge mode no chest is opened; the panel switches to its challenge state after
@@ -38,13 +36,11 @@ public class RewardChestScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600032A RID: 810 RVA: 0x0000221D File Offset: 0x0000041D
 	private void LateChallenge()
 	{
 		this.animPanelEnd.CrossFade("PanelEndChallenge", 0.3f);
 	}
 
-	// Token: 0x0600032B RID: 811 RVA: 0x0000222F File Offset: 0x0000042F
 	public void PopUpRewards()
 	{
 		// The first call starts the opening sequence; later calls reveal the next card.
@@ -60,7 +56,6 @@ public class RewardChestScript : MonoBehaviour
 		this.NextReward();
 	}
 
-	// Token: 0x0600032C RID: 812 RVA: 0x0000225C File Offset: 0x0000045C
 	private IEnumerator LateRecap()
 	{
 		// Reveals the recap slots 0.3 s apart, as many as the chest held.
@@ -85,13 +80,11 @@ public class RewardChestScript : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x0600032D RID: 813 RVA: 0x0000226B File Offset: 0x0000046B
 	private void AllowEnd()
 	{
 		this.canCallEnd = true;
 	}
 
-	// Token: 0x0600032E RID: 814 RVA: 0x00002274 File Offset: 0x00000474
 	private IEnumerator ShowLevel(int value)
 	{
 		// Saves both pref stores before leaving, since the scene load ends this object.
@@ -111,7 +104,6 @@ public class RewardChestScript : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x0600032F RID: 815 RVA: 0x00002293 File Offset: 0x00000493
 	public void MenuButton()
 	{
 		// Menu and replay share buttonMenuOnce, so whichever is pressed first blocks both and a
@@ -128,7 +120,6 @@ public class RewardChestScript : MonoBehaviour
 		this.buttonReplayOnce = true;
 	}
 
-	// Token: 0x06000330 RID: 816 RVA: 0x0000223F File Offset: 0x0000043F
 	public void RepeatLevel()
 	{
 		if (this.buttonMenuOnce)
@@ -143,7 +134,6 @@ public class RewardChestScript : MonoBehaviour
 		this.buttonReplayOnce = true;
 	}
 
-	// Token: 0x06000331 RID: 817 RVA: 0x000102B8 File Offset: 0x0000E4B8
 	private void NextReward()
 	{
 		// nbrReward drops to -1 after the recap, so extra taps do nothing.
@@ -196,12 +186,10 @@ public class RewardChestScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0000230E File Offset: 0x0000050E
 	private void LateAds()
 	{
 	}
 
-	// Token: 0x06000333 RID: 819 RVA: 0x00010400 File Offset: 0x0000E600
 	private void RandomGold()
 	{
 		// Gold by level, upper bound exclusive: level 1 to 4 gives 5 to 24, up to 16 gives at most
@@ -228,7 +216,6 @@ public class RewardChestScript : MonoBehaviour
 		this.soundsManager.PLayButton(13);
 	}
 
-	// Token: 0x06000334 RID: 820 RVA: 0x000104C0 File Offset: 0x0000E6C0
 	private int ValueBonusWorld()
 	{
 		// Integer Range excludes the maximum: levels 1 to 4 always give 1, above 12 give 36 to 50.
@@ -247,7 +234,6 @@ public class RewardChestScript : MonoBehaviour
 		return UnityEngine.Random.Range(36, 51);
 	}
 
-	// Token: 0x06000335 RID: 821 RVA: 0x00010512 File Offset: 0x0000E712
 	private int BonusLootWorld()
 	{
 		// Shifts the 900 skin threshold: 950 at low levels, 800 above level 12, so booster odds
@@ -267,7 +253,6 @@ public class RewardChestScript : MonoBehaviour
 		return -100;
 	}
 
-	// Token: 0x06000336 RID: 822 RVA: 0x00010544 File Offset: 0x0000E744
 	private void SecondCard()
 	{
 		int num = UnityEngine.Random.Range(0, 1000);
@@ -329,7 +314,6 @@ public class RewardChestScript : MonoBehaviour
 		this.AddLoot(this.secondLoot);
 	}
 
-	// Token: 0x06000337 RID: 823 RVA: 0x00010690 File Offset: 0x0000E890
 	private void LastCard()
 	{
 		// Only skins or shield, sleep and speed come out here; the fly default is always replaced.
@@ -381,7 +365,6 @@ public class RewardChestScript : MonoBehaviour
 		this.LastCard();
 	}
 
-	// Token: 0x06000338 RID: 824 RVA: 0x0001075C File Offset: 0x0000E95C
 	private void AddLoot(RewardChestScript.loot newLoot)
 	{
 		// Skin counts are 1 to 4, 1 to 3 and 1 to 2 for normal, rare and epic; Range(1, 2) always
@@ -461,7 +444,6 @@ public class RewardChestScript : MonoBehaviour
 		this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.speed, num);
 	}
 
-	// Token: 0x06000339 RID: 825 RVA: 0x00002470 File Offset: 0x00000670
 	private IEnumerator LateAnim()
 	{
 		// Set first so a second PopUpRewards during the 0.7 s wait goes to NextReward instead of
@@ -509,114 +491,76 @@ public class RewardChestScript : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x0600033A RID: 826 RVA: 0x00010A80 File Offset: 0x0000EC80
 	private int GoldQuantity()
 	{
 		// Returns 10 to 50; integer Range excludes 51.
 		return UnityEngine.Random.Range(10, 51);
 	}
 
-	// Token: 0x0600033B RID: 827 RVA: 0x00010A89 File Offset: 0x0000EC89
 	private int BonusQuantity()
 	{
 		return UnityEngine.Random.Range(1, 3);
 	}
 
-	// Token: 0x0400032A RID: 810
 	public Animator animPanelEnd;
 
-	// Token: 0x0400032B RID: 811
 	public OneRewardScript rewardScript;
 
-	// Token: 0x0400032C RID: 812
 	public Image chestImg;
 
-	// Token: 0x0400032D RID: 813
 	public GameObject buttonMenu;
 
-	// Token: 0x0400032E RID: 814
 	public Text nbrRewardText;
 
-	// Token: 0x0400032F RID: 815
 	public RecapRewardScript[] recapReward;
 
-	// Token: 0x04000330 RID: 816
 	public Text recatText;
 
-	// Token: 0x04000331 RID: 817
 	public GameObject loadingPanel;
 
-	// Token: 0x04000332 RID: 818
 	public PanelPauseScript panelPause;
 
-	// Token: 0x04000333 RID: 819
 	private int nbrReward = 1;
 
-	// Token: 0x04000334 RID: 820
 	private LevelDataScript levelData;
 
-	// Token: 0x04000335 RID: 821
 	private bool onlyOnce;
 
-	// Token: 0x04000336 RID: 822
 	private bool canJumpChest;
 
-	// Token: 0x04000337 RID: 823
 	private int pos;
 
-	// Token: 0x04000338 RID: 824
 	private int savNbrReward;
 
-	// Token: 0x04000339 RID: 825
 	private bool canCallEnd;
 
-	// Token: 0x0400033A RID: 826
 	private bool buttonMenuOnce;
 
-	// Token: 0x0400033B RID: 827
 	private bool buttonReplayOnce;
 
-	// Token: 0x0400033C RID: 828
 	private RewardChestScript.loot secondLoot;
 
-	// Token: 0x0400033D RID: 829
 	private RectTransform[] recapPos;
 
-	// Token: 0x0400033E RID: 830
 	private GameSettingsScript settings;
 
-	// Token: 0x0400033F RID: 831
 	private SoundsScript soundsManager;
 
-	// Token: 0x04000340 RID: 832
 	private PanelEndScript panelEnd;
 
-	// Token: 0x020000A0 RID: 160
 	public enum loot
 	{
-		// Token: 0x04000342 RID: 834
 		gold,
-		// Token: 0x04000343 RID: 835
 		emerald,
-		// Token: 0x04000344 RID: 836
 		life,
-		// Token: 0x04000345 RID: 837
 		fly,
-		// Token: 0x04000346 RID: 838
 		tnt,
-		// Token: 0x04000347 RID: 839
 		nitro,
-		// Token: 0x04000348 RID: 840
 		shield,
-		// Token: 0x04000349 RID: 841
 		sleep,
-		// Token: 0x0400034A RID: 842
 		speed,
-		// Token: 0x0400034B RID: 843
 		skin_normal,
-		// Token: 0x0400034C RID: 844
 		skin_rare,
-		// Token: 0x0400034D RID: 845
 		skin_epic
 	}
 }

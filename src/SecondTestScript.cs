@@ -7,7 +7,6 @@ using UnityEngine.UI;
 /// </summary>
 public class SecondTestScript : MonoBehaviour
 {
-	// Token: 0x06000434 RID: 1076 RVA: 0x00015878 File Offset: 0x00013A78
 	private void Start()
 	{
 		new AndroidJavaClass("com.unity3d.player.UnityPlayer");
@@ -17,11 +16,9 @@ public class SecondTestScript : MonoBehaviour
 		this.test.text = androidJavaClass.GetStatic<string>("myReferrer") + string.Empty;
 	}
 
-	// Token: 0x06000435 RID: 1077 RVA: 0x00002A92 File Offset: 0x00000C92
 	private void Update()
 	{
 	}
 
-	// Token: 0x04000408 RID: 1032
 	public Text test;
 }

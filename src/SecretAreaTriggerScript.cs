@@ -8,7 +8,6 @@ using UnityEngine.UI;
 /// </summary>
 public class SecretAreaTriggerScript : MonoBehaviour
 {
-	// Token: 0x060002A1 RID: 673 RVA: 0x00002645 File Offset: 0x00000845
 	private void Awake()
 	{
 		this.levelData = GameObject.Find("LevelData").GetComponent<LevelDataScript>();
@@ -18,17 +17,14 @@ public class SecretAreaTriggerScript : MonoBehaviour
 		SecretAreaTriggerScript.nbrSecretDiscover = PlayerPrefs.GetInt("SecretLevel" + this.levelData.level, 0);
 	}
 
-	// Token: 0x060002A2 RID: 674 RVA: 0x00002682 File Offset: 0x00000882
 	private void Start()
 	{
 	}
 
-	// Token: 0x060002A3 RID: 675 RVA: 0x00002684 File Offset: 0x00000884
 	private void Update()
 	{
 	}
 
-	// Token: 0x060002A4 RID: 676 RVA: 0x00010ED4 File Offset: 0x0000F0D4
 	private void OnTriggerEnter(Collider other)
 	{
 		// Only the object named Voulpy counts, and each trigger fires once per scene load.
@@ -55,27 +51,20 @@ public class SecretAreaTriggerScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060002A5 RID: 677 RVA: 0x00002696 File Offset: 0x00000896
 	private void HideSecretGO()
 	{
 		this.secretGO.SetActive(false);
 	}
 
-	// Token: 0x04000288 RID: 648
 	public GameObject secretGO;
 
-	// Token: 0x04000289 RID: 649
 	public int value;
 
-	// Token: 0x0400028A RID: 650
 	private bool once;
 
-	// Token: 0x0400028B RID: 651
 	private LevelDataScript levelData;
 
-	// Token: 0x0400028C RID: 652
 	private Text SecretUI;
 
-	// Token: 0x0400028D RID: 653
 	private static int nbrSecretDiscover;
 }

@@ -5,23 +5,19 @@ using UnityEngine;
 /// </summary>
 public class ShakeDecorScript : MonoBehaviour
 {
-	// Token: 0x0600042B RID: 1067 RVA: 0x00002A61 File Offset: 0x00000C61
 	private void Awake()
 	{
 		this.anim = base.GetComponent<Animator>();
 	}
 
-	// Token: 0x0600042C RID: 1068 RVA: 0x00002A6F File Offset: 0x00000C6F
 	private void Start()
 	{
 	}
 
-	// Token: 0x0600042D RID: 1069 RVA: 0x00002A71 File Offset: 0x00000C71
 	private void Update()
 	{
 	}
 
-	// Token: 0x0600042E RID: 1070 RVA: 0x00002A73 File Offset: 0x00000C73
 	private void OnTriggerEnter(Collider other)
 	{
 		if (other.gameObject.tag == "Player")
@@ -30,7 +26,6 @@ public class ShakeDecorScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600042F RID: 1071 RVA: 0x00002A73 File Offset: 0x00000C73
 	private void OnTriggerExit(Collider other)
 	{
 		// Exit shakes too, so passing through plays the effect twice.
@@ -40,7 +35,6 @@ public class ShakeDecorScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000430 RID: 1072 RVA: 0x00002A8E File Offset: 0x00000C8E
 	private void AnimElement()
 	{
 		this.leaf.Play();
@@ -53,12 +47,9 @@ public class ShakeDecorScript : MonoBehaviour
 		this.anim.Play("ShakeElement");
 	}
 
-	// Token: 0x04000406 RID: 1030
 	public bool strong;
 
-	// Token: 0x04000407 RID: 1031
 	public ParticleSystem leaf;
 
-	// Token: 0x0400040B RID: 1035
 	private Animator anim;
 }
