@@ -77,7 +77,6 @@ public class RewardChestScript : MonoBehaviour
 		{
 			this.recapReward[0].Show();
 		}
-		yield break;
 	}
 
 	private void AllowEnd()
@@ -101,7 +100,6 @@ public class RewardChestScript : MonoBehaviour
 		{
 			SceneManager.LoadScene(value);
 		}
-		yield break;
 	}
 
 	public void MenuButton()
@@ -146,8 +144,7 @@ public class RewardChestScript : MonoBehaviour
 		if (this.nbrReward == 0)
 		{
 			this.recatText.text = (LanguageScript.get_string(49) + " :").ToUpper();
-			int nbrReward = this.nbrReward;
-			this.nbrReward = nbrReward - 1;
+			this.nbrReward--;
 			base.StartCoroutine("LateRecap");
 			this.animPanelEnd.Play("LastAnimPanelEnd", 0, 0f);
 			this.rewardScript.HideReward();
@@ -165,8 +162,7 @@ public class RewardChestScript : MonoBehaviour
 			}
 			// The result is discarded; it only advances the random sequence.
 			UnityEngine.Random.Range(0, 9);
-			int nbrReward2 = this.nbrReward;
-			this.nbrReward = nbrReward2 - 1;
+			this.nbrReward--;
 			this.nbrRewardText.text = this.nbrReward + string.Empty;
 			this.soundsManager.PLayButton(7);
 			// pos selects the card kind and the recap slot: 0 gold, 1 second card, 2 last card.
@@ -194,25 +190,25 @@ public class RewardChestScript : MonoBehaviour
 	{
 		// Gold by level, upper bound exclusive: level 1 to 4 gives 5 to 24, up to 16 gives at most
 		// 39, above 16 gives 10 to 49.
-		int num = UnityEngine.Random.Range(10, 50);
+		int gold = UnityEngine.Random.Range(10, 50);
 		if (this.levelData.level <= 4)
 		{
-			num = UnityEngine.Random.Range(5, 25);
+			gold = UnityEngine.Random.Range(5, 25);
 		}
 		else if (this.levelData.level <= 8)
 		{
-			num = UnityEngine.Random.Range(10, 30);
+			gold = UnityEngine.Random.Range(10, 30);
 		}
 		else if (this.levelData.level <= 12)
 		{
-			num = UnityEngine.Random.Range(15, 35);
+			gold = UnityEngine.Random.Range(15, 35);
 		}
 		else if (this.levelData.level <= 16)
 		{
-			num = UnityEngine.Random.Range(20, 40);
+			gold = UnityEngine.Random.Range(20, 40);
 		}
-		this.rewardScript.ShowElement(OneRewardScript.loot.gold, num);
-		this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.gold, num);
+		this.rewardScript.ShowElement(OneRewardScript.loot.gold, gold);
+		this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.gold, gold);
 		this.soundsManager.PLayButton(13);
 	}
 
@@ -255,35 +251,35 @@ public class RewardChestScript : MonoBehaviour
 
 	private void SecondCard()
 	{
-		int num = UnityEngine.Random.Range(0, 1000);
-		// With firstTuto set to 1, the roll is forced to 200 and num2 to 30, which always gives a
-		// normal skin.
+		int roll = UnityEngine.Random.Range(0, 1000);
+		// With firstTuto set to 1, the roll is forced to 200 and skinRoll to 30, which always gives
+		// a normal skin.
 		if (PlayerPrefs.GetInt("firstTuto", 0) == 1)
 		{
-			num = 200;
+			roll = 200;
 		}
 		// Roll 0 to 99 of 1000 gives an emerald, 10%.
-		if (num < 100)
+		if (roll < 100)
 		{
 			this.secondLoot = RewardChestScript.loot.emerald;
 			this.soundsManager.PLayButton(10);
 		}
-		else if (num < 900 + this.BonusLootWorld())
+		else if (roll < 900 + this.BonusLootWorld())
 		{
-			int num2 = UnityEngine.Random.Range(0, 100);
+			int skinRoll = UnityEngine.Random.Range(0, 100);
 			// The random draw is overwritten, so outside the tutorial this branch always gives a
 			// rare skin.
-			num2 = 60;
+			skinRoll = 60;
 			if (PlayerPrefs.GetInt("firstTuto", 0) == 1)
 			{
-				num2 = 30;
+				skinRoll = 30;
 			}
-			if (num2 < 50)
+			if (skinRoll < 50)
 			{
 				this.secondLoot = RewardChestScript.loot.skin_normal;
 				this.soundsManager.PLayButton(7);
 			}
-			else if (num2 < 80)
+			else if (skinRoll < 80)
 			{
 				this.secondLoot = RewardChestScript.loot.skin_rare;
 				this.soundsManager.PLayButton(8);
@@ -296,12 +292,12 @@ public class RewardChestScript : MonoBehaviour
 		}
 		else
 		{
-			int num3 = UnityEngine.Random.Range(0, 3);
-			if (num3 == 0)
+			int boostRoll = UnityEngine.Random.Range(0, 3);
+			if (boostRoll == 0)
 			{
 				this.secondLoot = RewardChestScript.loot.shield;
 			}
-			else if (num3 == 1)
+			else if (boostRoll == 1)
 			{
 				this.secondLoot = RewardChestScript.loot.sleep;
 			}
@@ -317,17 +313,17 @@ public class RewardChestScript : MonoBehaviour
 	private void LastCard()
 	{
 		// Only skins or shield, sleep and speed come out here; the fly default is always replaced.
-		int num = UnityEngine.Random.Range(0, 1000);
+		int roll = UnityEngine.Random.Range(0, 1000);
 		RewardChestScript.loot loot = RewardChestScript.loot.fly;
-		if (num < 900 + this.BonusLootWorld())
+		if (roll < 900 + this.BonusLootWorld())
 		{
-			int num2 = UnityEngine.Random.Range(0, 100);
-			if (num2 < 50)
+			int skinRoll = UnityEngine.Random.Range(0, 100);
+			if (skinRoll < 50)
 			{
 				loot = RewardChestScript.loot.skin_normal;
 				this.soundsManager.PLayButton(7);
 			}
-			else if (num2 < 85)
+			else if (skinRoll < 85)
 			{
 				loot = RewardChestScript.loot.skin_rare;
 				this.soundsManager.PLayButton(8);
@@ -340,12 +336,12 @@ public class RewardChestScript : MonoBehaviour
 		}
 		else
 		{
-			int num3 = UnityEngine.Random.Range(0, 3);
-			if (num3 == 0)
+			int boostRoll = UnityEngine.Random.Range(0, 3);
+			if (boostRoll == 0)
 			{
 				loot = RewardChestScript.loot.shield;
 			}
-			else if (num3 == 1)
+			else if (boostRoll == 1)
 			{
 				loot = RewardChestScript.loot.sleep;
 			}
@@ -369,79 +365,79 @@ public class RewardChestScript : MonoBehaviour
 	{
 		// Skin counts are 1 to 4, 1 to 3 and 1 to 2 for normal, rare and epic; Range(1, 2) always
 		// yields 1.
-		int num = 0;
+		int quantity = 0;
 		if (newLoot == RewardChestScript.loot.skin_normal)
 		{
-			num = UnityEngine.Random.Range(1, 5);
+			quantity = UnityEngine.Random.Range(1, 5);
 			// For skins the recap slot is passed to rewardScript rather than prepared here.
-			this.rewardScript.ShowElement(OneRewardScript.loot.skins_normal, num, this.recapReward[this.pos]);
+			this.rewardScript.ShowElement(OneRewardScript.loot.skins_normal, quantity, this.recapReward[this.pos]);
 			return;
 		}
 		if (newLoot == RewardChestScript.loot.skin_rare)
 		{
-			num = UnityEngine.Random.Range(1, 4);
-			this.rewardScript.ShowElement(OneRewardScript.loot.skins_rare, num, this.recapReward[this.pos]);
+			quantity = UnityEngine.Random.Range(1, 4);
+			this.rewardScript.ShowElement(OneRewardScript.loot.skins_rare, quantity, this.recapReward[this.pos]);
 			return;
 		}
 		if (newLoot == RewardChestScript.loot.skin_epic)
 		{
-			num = UnityEngine.Random.Range(1, 3);
-			this.rewardScript.ShowElement(OneRewardScript.loot.skins_epic, num, this.recapReward[this.pos]);
+			quantity = UnityEngine.Random.Range(1, 3);
+			this.rewardScript.ShowElement(OneRewardScript.loot.skins_epic, quantity, this.recapReward[this.pos]);
 			return;
 		}
 		if (newLoot == RewardChestScript.loot.emerald)
 		{
-			num = UnityEngine.Random.Range(1, 2);
-			this.rewardScript.ShowElement(OneRewardScript.loot.emerald, num);
-			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.emerald, num);
+			quantity = UnityEngine.Random.Range(1, 2);
+			this.rewardScript.ShowElement(OneRewardScript.loot.emerald, quantity);
+			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.emerald, quantity);
 			return;
 		}
 		if (newLoot == RewardChestScript.loot.life)
 		{
-			num = UnityEngine.Random.Range(1, 2);
-			this.rewardScript.ShowElement(OneRewardScript.loot.life, num);
-			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.life, num);
+			quantity = UnityEngine.Random.Range(1, 2);
+			this.rewardScript.ShowElement(OneRewardScript.loot.life, quantity);
+			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.life, quantity);
 			return;
 		}
 		if (newLoot == RewardChestScript.loot.fly)
 		{
-			num = this.ValueBonusWorld();
-			this.rewardScript.ShowElement(OneRewardScript.loot.fly, num);
-			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.fly, num);
+			quantity = this.ValueBonusWorld();
+			this.rewardScript.ShowElement(OneRewardScript.loot.fly, quantity);
+			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.fly, quantity);
 			return;
 		}
 		if (newLoot == RewardChestScript.loot.tnt)
 		{
-			num = this.ValueBonusWorld();
-			this.rewardScript.ShowElement(OneRewardScript.loot.tnt, num);
-			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.tnt, num);
+			quantity = this.ValueBonusWorld();
+			this.rewardScript.ShowElement(OneRewardScript.loot.tnt, quantity);
+			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.tnt, quantity);
 			return;
 		}
 		if (newLoot == RewardChestScript.loot.nitro)
 		{
-			num = this.ValueBonusWorld();
-			this.rewardScript.ShowElement(OneRewardScript.loot.nitro, num);
-			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.nitro, num);
+			quantity = this.ValueBonusWorld();
+			this.rewardScript.ShowElement(OneRewardScript.loot.nitro, quantity);
+			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.nitro, quantity);
 			return;
 		}
 		if (newLoot == RewardChestScript.loot.shield)
 		{
-			num = UnityEngine.Random.Range(1, 2);
-			this.rewardScript.ShowElement(OneRewardScript.loot.shield, num);
-			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.shield, num);
+			quantity = UnityEngine.Random.Range(1, 2);
+			this.rewardScript.ShowElement(OneRewardScript.loot.shield, quantity);
+			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.shield, quantity);
 			return;
 		}
 		if (newLoot == RewardChestScript.loot.sleep)
 		{
-			num = UnityEngine.Random.Range(1, 2);
-			this.rewardScript.ShowElement(OneRewardScript.loot.sleep, num);
-			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.sleep, num);
+			quantity = UnityEngine.Random.Range(1, 2);
+			this.rewardScript.ShowElement(OneRewardScript.loot.sleep, quantity);
+			this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.sleep, quantity);
 			return;
 		}
 		// Falls through for speed and any other loot value, including gold.
-		num = UnityEngine.Random.Range(1, 2);
-		this.rewardScript.ShowElement(OneRewardScript.loot.speed, num);
-		this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.speed, num);
+		quantity = UnityEngine.Random.Range(1, 2);
+		this.rewardScript.ShowElement(OneRewardScript.loot.speed, quantity);
+		this.recapReward[this.pos].PreparElement(RecapRewardScript.loot.speed, quantity);
 	}
 
 	private IEnumerator LateAnim()
@@ -459,13 +455,13 @@ public class RewardChestScript : MonoBehaviour
 		}
 		else if (PanelEndScript.medalRef == 2)
 		{
-			((Transform)this.recapPos[0]).localPosition = new Vector3(-125f, -149f, 32f);
-			((Transform)this.recapPos[1]).localPosition = new Vector3(125f, -149f, 32f);
+			this.recapPos[0].localPosition = new Vector3(-125f, -149f, 32f);
+			this.recapPos[1].localPosition = new Vector3(125f, -149f, 32f);
 			this.nbrReward = 2;
 		}
 		else
 		{
-			((Transform)this.recapPos[0]).localPosition = new Vector3(0f, -149f, 32f);
+			this.recapPos[0].localPosition = new Vector3(0f, -149f, 32f);
 			this.nbrReward = 1;
 		}
 		// Kept for LateRecap because nbrReward counts down to -1.
@@ -488,7 +484,6 @@ public class RewardChestScript : MonoBehaviour
 		yield return new WaitForSeconds(0.3f);
 		// From the second card on, each reveal plays the chest jump clip.
 		this.canJumpChest = true;
-		yield break;
 	}
 
 	private int GoldQuantity()
