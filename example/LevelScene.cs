@@ -541,7 +541,7 @@ public static class LevelScene
 		card.arrowProgress = Make("card_arrow", card.sliderGO).AddComponent<Image>();
 		card.upgradeAvailable = Make("card_upgrade", cardGO);
 		Label(card.upgradeAvailable, 50);
-		// Colours: 0 unused, 1 kind, 2 resource label, 3 debuff, 4 upgrade ready, 5 progress,
+		// Colours: 0 unused, 1 kind, 2 resource label, 3 boost, 4 upgrade ready, 5 progress,
 		// 6 level, 7 maxed.
 		card.color = new Color[]
 		{

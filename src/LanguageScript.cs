@@ -505,8 +505,8 @@ public class LanguageScript : MonoBehaviour {
 	public enum Title {
 		level = 7, shield = 21, sleep = 22, speed = 23, emerald = 32, gold = 33, lifeRenewal = 39,
 		flyingBoost = 40, tntBoost = 41, nitroBoost = 42, shieldBoost = 43, sleepBoost = 44,
-		speedBoost = 45, item = 46, youHave = 47, emeraldStock = 48, boost = 51, debuff = 52,
-		skins = 53, lifeStock = 54
+		speedBoost = 45, quantity = 46, youHave = 47, emeraldStock = 48, bonus = 51, boost = 52,
+		resource = 53, lifeStock = 54
 	}
 
 	public static string get_string(Title title){

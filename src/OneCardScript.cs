@@ -85,7 +85,7 @@ public class OneCardScript : MonoBehaviour
             {
                 icon.sprite = Resources.Load<Sprite>("shield");
             }
-            kind.text = LanguageScript.get_string(LanguageScript.Title.debuff);
+            kind.text = LanguageScript.get_string(LanguageScript.Title.boost);
             kind.color = color[2];
             slider.SetActive(false);
             maxQuantity = 30;
@@ -102,7 +102,7 @@ public class OneCardScript : MonoBehaviour
             {
                 icon.sprite = Resources.Load<Sprite>("sleep");
             }
-            kind.text = LanguageScript.get_string(LanguageScript.Title.debuff);
+            kind.text = LanguageScript.get_string(LanguageScript.Title.boost);
             kind.color = color[2];
             slider.SetActive(false);
             maxQuantity = 30;
@@ -117,7 +117,7 @@ public class OneCardScript : MonoBehaviour
             {
                 icon.sprite = Resources.Load<Sprite>("speed");
             }
-            kind.text = LanguageScript.get_string(LanguageScript.Title.debuff);
+            kind.text = LanguageScript.get_string(LanguageScript.Title.boost);
             kind.color = color[2];
             slider.SetActive(false);
             maxQuantity = 30;

@@ -155,7 +155,7 @@ public class OneRewardScript : MonoBehaviour
         resourceCard.SetActive(true);
         resourcesGO.SetActive(false);
         nameItem.text = string.Empty;
-        kindText.text = LanguageScript.get_string(LanguageScript.Title.skins).ToUpper();
+        kindText.text = LanguageScript.get_string(LanguageScript.Title.resource).ToUpper();
 
         if (currLoot == loot.skins_normal)
         {
@@ -224,7 +224,7 @@ public class OneRewardScript : MonoBehaviour
         {
             cardBB.sprite = Resources.Load<Sprite>("fly");
             nameItem.text = LanguageScript.get_string(LanguageScript.Title.flyingBoost).ToUpper();
-            kindText.text = LanguageScript.get_string(LanguageScript.Title.boost).ToUpper();
+            kindText.text = LanguageScript.get_string(LanguageScript.Title.bonus).ToUpper();
             currLevelItem = settings.MyLevelSeagull;
             levelText.text = LanguageScript.get_string(LanguageScript.Title.level).ToUpper() + " " + settings.MyLevelSeagull;
             resourcesText.text = settings.MySeagull + string.Empty;
@@ -245,7 +245,7 @@ public class OneRewardScript : MonoBehaviour
         {
             cardBB.sprite = Resources.Load<Sprite>("tnt");
             nameItem.text = LanguageScript.get_string(LanguageScript.Title.tntBoost).ToUpper();
-            kindText.text = LanguageScript.get_string(LanguageScript.Title.boost).ToUpper();
+            kindText.text = LanguageScript.get_string(LanguageScript.Title.bonus).ToUpper();
             currLevelItem = settings.MyLevelTNT;
             levelText.text = LanguageScript.get_string(LanguageScript.Title.level).ToUpper() + " " + settings.MyLevelTNT;
             resourcesText.text = settings.MyTNT + string.Empty;
@@ -262,7 +262,7 @@ public class OneRewardScript : MonoBehaviour
         {
             cardBB.sprite = Resources.Load<Sprite>("nitro");
             nameItem.text = LanguageScript.get_string(LanguageScript.Title.nitroBoost).ToUpper();
-            kindText.text = LanguageScript.get_string(LanguageScript.Title.boost).ToUpper();
+            kindText.text = LanguageScript.get_string(LanguageScript.Title.bonus).ToUpper();
             currLevelItem = settings.MyLevelNitro;
             levelText.text = LanguageScript.get_string(LanguageScript.Title.level).ToUpper() + " " + settings.MyLevelNitro;
             resourcesText.text = settings.MyNitro + string.Empty;
@@ -335,9 +335,9 @@ public class OneRewardScript : MonoBehaviour
             cardBB.sprite = Resources.Load<Sprite>("shield");
             iconResources.sprite = Resources.Load<Sprite>("shield");
             nameItem.text = LanguageScript.get_string(LanguageScript.Title.shieldBoost).ToUpper();
-            kindText.text = LanguageScript.get_string(LanguageScript.Title.debuff).ToUpper();
+            kindText.text = LanguageScript.get_string(LanguageScript.Title.boost).ToUpper();
             kindText.color = color[3];
-            levelText.text = LanguageScript.get_string(LanguageScript.Title.item).ToUpper() + " :";
+            levelText.text = LanguageScript.get_string(LanguageScript.Title.quantity).ToUpper() + " :";
             levelText.color = color[2];
             resourcesText.text = settings.MyShield + string.Empty;
             numericText.text = "+" + quantity;
@@ -355,9 +355,9 @@ public class OneRewardScript : MonoBehaviour
             cardBB.sprite = Resources.Load<Sprite>("sleep");
             iconResources.sprite = Resources.Load<Sprite>("sleep");
             nameItem.text = LanguageScript.get_string(LanguageScript.Title.sleepBoost).ToUpper();
-            kindText.text = LanguageScript.get_string(LanguageScript.Title.debuff).ToUpper();
+            kindText.text = LanguageScript.get_string(LanguageScript.Title.boost).ToUpper();
             kindText.color = color[3];
-            levelText.text = LanguageScript.get_string(LanguageScript.Title.item).ToUpper() + " :";
+            levelText.text = LanguageScript.get_string(LanguageScript.Title.quantity).ToUpper() + " :";
             levelText.color = color[2];
             resourcesText.text = settings.MySleep + string.Empty;
             numericText.text = "+" + quantity;
@@ -373,9 +373,9 @@ public class OneRewardScript : MonoBehaviour
             cardBB.sprite = Resources.Load<Sprite>("speed");
             iconResources.sprite = Resources.Load<Sprite>("speed");
             nameItem.text = LanguageScript.get_string(LanguageScript.Title.speedBoost).ToUpper();
-            kindText.text = LanguageScript.get_string(LanguageScript.Title.debuff).ToUpper();
+            kindText.text = LanguageScript.get_string(LanguageScript.Title.boost).ToUpper();
             kindText.color = color[3];
-            levelText.text = LanguageScript.get_string(LanguageScript.Title.item).ToUpper() + " :";
+            levelText.text = LanguageScript.get_string(LanguageScript.Title.quantity).ToUpper() + " :";
             levelText.color = color[2];
             resourcesText.text = settings.MySpeed + string.Empty;
             numericText.text = "+" + quantity;
@@ -435,7 +435,7 @@ public class OneRewardScript : MonoBehaviour
 
             //  TEXTES
             nameItem.text = LanguageScript.get_string(LanguageScript.Title.gold).ToUpper();
-            kindText.text = LanguageScript.get_string(LanguageScript.Title.skins).ToUpper();
+            kindText.text = LanguageScript.get_string(LanguageScript.Title.resource).ToUpper();
             kindText.color = color[1];
             levelText.text = LanguageScript.get_string(LanguageScript.Title.youHave).ToUpper() + " :";
             levelText.color = color[2];
@@ -462,7 +462,7 @@ public class OneRewardScript : MonoBehaviour
 
             // TEXTES
             nameItem.text = LanguageScript.get_string(LanguageScript.Title.emerald).ToUpper();
-            kindText.text = LanguageScript.get_string(LanguageScript.Title.skins).ToUpper();
+            kindText.text = LanguageScript.get_string(LanguageScript.Title.resource).ToUpper();
             kindText.color = color[1];
             levelText.text = LanguageScript.get_string(LanguageScript.Title.emeraldStock).ToUpper() + " :";
             levelText.color = color[2];
@@ -487,7 +487,7 @@ public class OneRewardScript : MonoBehaviour
 
             // TEXTES
             nameItem.text = LanguageScript.get_string(LanguageScript.Title.lifeRenewal).ToUpper();
-            kindText.text = LanguageScript.get_string(LanguageScript.Title.skins).ToUpper();
+            kindText.text = LanguageScript.get_string(LanguageScript.Title.resource).ToUpper();
             kindText.color = color[1];
             levelText.text = LanguageScript.get_string(LanguageScript.Title.lifeStock).ToUpper() + " :";
             levelText.color = color[2];

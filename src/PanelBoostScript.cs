@@ -72,15 +72,15 @@ public class PanelBoostScript : MonoBehaviour {
 		priceText[1].color = Color.white;
 		priceText[2].color = Color.white;
 		if (value == 0) {
-			title.text = LanguageScript.get_string(21);
+			title.text = LanguageScript.get_string(LanguageScript.Title.shield);
 			description.text = LanguageScript.get_string(68);
 			ChangeIcon("shield");
 		} else if (value == 1) {
-			title.text = LanguageScript.get_string(22);
+			title.text = LanguageScript.get_string(LanguageScript.Title.sleep);
 			description.text = LanguageScript.get_string(69);
 			ChangeIcon("sleep");
 		} else if (value == 2) {
-			title.text = LanguageScript.get_string(23);
+			title.text = LanguageScript.get_string(LanguageScript.Title.speed);
             description.text = LanguageScript.get_string(70);
 			ChangeIcon("speed");
 		} 

@@ -68,7 +68,7 @@ public class PanelChallengeScript : MonoBehaviour {
 		}
 		DefineReward();
         DefineLevel();
-		levelText.text = LanguageScript.get_string(7) + " " + currLevel;
+		levelText.text = LanguageScript.get_string(LanguageScript.Title.level) + " " + currLevel;
 		// lastChallenge is the highest tier reached today, from −1 (none) to 2; tiers 0 to 2 are
 		// wood, iron and gold.
 		int lastChall = PlayerPrefs.GetInt ("lastChallenge", -1);

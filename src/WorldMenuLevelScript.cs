@@ -12,6 +12,6 @@ public class WorldMenuLevelScript : MonoBehaviour
     {
         // Localized string 7 plus the level number, upper-cased. For example, level 3 ends in "
         // 3".
-        title.text = (LanguageScript.get_string(7) + " " + level).ToUpper();
+        title.text = (LanguageScript.get_string(LanguageScript.Title.level) + " " + level).ToUpper();
     }
 }
