@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// The host: registers the scene builders and runs the player's commands (design.md section 5).
+/// The host: registers the scene builders and runs the player's commands.
 /// Every frame the host makes goes through Frame(), which first raises the joystick's onMove while
 /// a move is held, as a thumb kept on the joystick does.
 /// </summary>

@@ -27,7 +27,7 @@ public static class MenuScene
 		Kit.Make("PanelManager", null).AddComponent<PanelManagerScript>();
 		GameObject canvas = Kit.Make("Canvas", null);
 
-		// ---------------- counters (job 1) ----------------
+		// ---------------- counters ----------------
 		GameObject top = Kit.Make("TopBar", canvas);
 		Counter("GoldCounter", top, FollowValueScript.type.gold);
 		Counter("GemCounter", top, FollowValueScript.type.diamond);
@@ -35,7 +35,7 @@ public static class MenuScene
 		Counter("MedalCounter", top, FollowValueScript.type.medalGold);
 		Counter("LifeCounter", top, FollowValueScript.type.life);
 
-		// ---------------- tabs (job 2) ----------------
+		// ---------------- tabs ----------------
 		GameObject tabs = Kit.Make("Tabs", canvas);
 		ButtonMenuScript tabShop = Tab("Tab_shop", tabs, 1, () => menuManager.GoShop());
 		ButtonMenuScript tabUpgrade = Tab("Tab_upgrade", tabs, 3, () => menuManager.GoUpgrade());
@@ -55,7 +55,7 @@ public static class MenuScene
 		Animator mainAnim = Kit.Animated("Main", canvas);
 		GameObject main = mainAnim.gameObject;
 
-		// ---------------- map (jobs 2, 3, 4, 5) ----------------
+		// ---------------- map ----------------
 		GameObject map = Kit.Make("Map", main);
 		Image backgroundMap = Kit.Image("BackgroundMap", map);
 		GameObject contentMap = Kit.Make("ContentMap", map);
@@ -91,7 +91,7 @@ public static class MenuScene
 		LevelUnlockManagerScript unlockManager = Kit.Add<LevelUnlockManagerScript>("LevelUnlockManager", map);
 		unlockManager.locks = locks;
 
-		// ---------------- upgrade (job 6) ----------------
+		// ---------------- upgrade ----------------
 		GameObject upgrade = Kit.Make("Upgrade", main);
 		PanelUpgradeScript panelUpgrade = null;
 		Kit.Label("Label_upgradeAvailable", upgrade).gameObject.AddComponent<LanguageReferenceScript>().reference = 50;
@@ -99,7 +99,7 @@ public static class MenuScene
 		Kit.Button("Card_tnt", upgrade, () => panelUpgrade.OpenPanel("tnt"));
 		Kit.Button("Card_nitro", upgrade, () => panelUpgrade.OpenPanel("nitro"));
 
-		// ---------------- skins (job 8) ----------------
+		// ---------------- skins ----------------
 		GameObject skins = Kit.Make("Skins", main);
 		PanelSkinsScript panelSkins = Kit.Add<PanelSkinsScript>("PanelSkins", skins);
 		GameObject skinCards = Kit.Make("SkinCards", skins);
@@ -142,7 +142,7 @@ public static class MenuScene
 		panelSkins.notif = Kit.Hidden("Skins_badge", skins);
 		panelSkins.textNotif = Kit.Label("Skins_badgeCount", panelSkins.notif);
 
-		// ---------------- shop (job 7) ----------------
+		// ---------------- shop ----------------
 		GameObject shop = Kit.Make("Shop", main);
 		PanelShopScript panelShop = Kit.Add<PanelShopScript>("PanelShop", shop);
 		panelShop.ongletPromo = Kit.Button("Onglet_promo", shop).gameObject;
@@ -158,7 +158,7 @@ public static class MenuScene
 		Kit.Button("Button_gemsShop", contentShop, () => menuManager.GoShopGems());
 		Kit.Button("Button_goldShop", contentShop, () => menuManager.GoShopGold());
 
-		// ---------------- challenge (job 9) ----------------
+		// ---------------- challenge ----------------
 		GameObject challenge = Kit.Make("Challenge", main);
 		panelChallenge = Kit.Add<PanelChallengeScript>("PanelChallenge", challenge);
 		Kit.Label("Label_challenge", challenge).gameObject.AddComponent<LanguageReferenceScript>().reference = 5;
@@ -205,7 +205,7 @@ public static class MenuScene
 		PanelChallengeScript challengeScript = panelChallenge;
 		Kit.Button("Button_launchChallenge", challenge, () => challengeScript.LaunchChallenge());
 
-		// ---------------- settings (job 10) ----------------
+		// ---------------- settings ----------------
 		GameObject settingsGO = Kit.Make("Settings", main);
 		Kit.Label("Label_battery", settingsGO).gameObject.AddComponent<LanguageReferenceScript>().reference = 84;
 		Kit.Label("Label_sounds", settingsGO).gameObject.AddComponent<LanguageReferenceScript>().reference = 138;
@@ -237,7 +237,7 @@ public static class MenuScene
 		settings.adsElement = ads;
 		settings.redColor = Red;
 
-		// Device-only parts (job 24): the install referrer and the key-file check.
+		// Device-only parts: the install referrer and the key-file check.
 		Text referrer = Kit.Label("SecondTest", settingsGO);
 		referrer.gameObject.AddComponent<SecondTestScript>().test = referrer;
 		Kit.Make("Daldador", settingsGO).AddComponent<DaldadorScript>();

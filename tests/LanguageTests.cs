@@ -5,7 +5,7 @@ using System.Xml;
 using UnityEngine;
 using Xunit;
 
-// Job 23: the labels in the system language (English and French built in, 17 from src/Languages/).
+// The labels in the system language (English and French built in, 17 from src/Languages/).
 public class LanguageTests
 {
 	const string Labels = "show Label_tab_challenge\nshow Label_tab_settings\nshow Label_privacy\nshow Title_3\n";
@@ -27,7 +27,7 @@ public class LanguageTests
 	}
 
 	[Fact]
-	public void Job23_GermanFromItsFile_FrenchBuiltIn_EnglishByDefault()
+	public void Languages_GermanFromItsFile_FrenchBuiltIn_EnglishByDefault()
 	{
 		string[] de = Strings(SourceFile("de.xml"));
 		string german = Setup.RunHost(Labels, "de_DE.UTF-8");

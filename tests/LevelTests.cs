@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The level jobs 12 to 22, played through the host's level scenes and commands.
-public class LevelJobTests
+// The levels, played through the host's level scenes and commands.
+public class LevelTests
 {
 	// ------------------------------------------------------------------ helpers
 
@@ -68,7 +68,7 @@ public class LevelJobTests
 
 	static string StarSprite(int slot) { Sprite s = Get<Image>("star_" + slot).sprite; return s == null ? "none" : s.name; }
 
-	// ------------------------------------------------------------------ 12 a run
+	// ------------------------------------------------------------------ a run
 
 	[Fact]
 	public void Run_StartLineStartsTimerOnce_StopButtonEndsLevelWithRecordMedalUnlock()
@@ -103,7 +103,7 @@ public class LevelJobTests
 		Assert.Equal(50f, PlayerPrefs.GetFloat("best_record5", 0f));
 	}
 
-	// ------------------------------------------------------------------ 13 reward chest
+	// ------------------------------------------------------------------ reward chest
 
 	[Fact]
 	public void Chest_GoldMedalRevealsThreeCreditedCards_RecapThenMenu()
@@ -201,7 +201,7 @@ public class LevelJobTests
 		}
 	}
 
-	// ------------------------------------------------------------------ 14 pickups
+	// ------------------------------------------------------------------ pickups
 
 	[Fact]
 	public void Pickups_CoinMagnetBigCoinBarrelEmeraldOnceNitroRain()
@@ -260,7 +260,7 @@ public class LevelJobTests
 		Assert.Equal(1, PlayerPrefs.GetInt("3level0", 0));
 	}
 
-	// ------------------------------------------------------------------ 15 bonuses
+	// ------------------------------------------------------------------ bonuses
 
 	[Fact]
 	public void Seagull_HelpPanelFirstTimeOnly_GlideDrainsAndEndsAtUpgradeDuration()
@@ -382,7 +382,7 @@ public class LevelJobTests
 		}
 	}
 
-	// ------------------------------------------------------------------ 16 boosts
+	// ------------------------------------------------------------------ boosts
 
 	[Fact]
 	public void Boosts_EachOncePerLife_TakeOneFromStock_RearmedOnNewLife()
@@ -463,7 +463,7 @@ public class LevelJobTests
 		}
 	}
 
-	// ------------------------------------------------------------------ 17 moving
+	// ------------------------------------------------------------------ moving
 
 	[Fact]
 	public void Moving_JoystickJumpDoubleJumpCameraAndThumbFollow()
@@ -504,7 +504,7 @@ public class LevelJobTests
 		Assert.Equal(0f, PlayerPos.y);
 	}
 
-	// ------------------------------------------------------------------ 18 hazards and lives
+	// ------------------------------------------------------------------ hazards and lives
 
 	[Fact]
 	public void Hazards_EachTrapKills_NewLifeResetsPositionBoostsBonusesPlatformEnemies()
@@ -583,7 +583,7 @@ public class LevelJobTests
 		Assert.Equal(1, PlayerPrefs.GetInt("level_3_1", 0));
 	}
 
-	// ------------------------------------------------------------------ 19 missions
+	// ------------------------------------------------------------------ missions
 
 	[Fact]
 	public void Missions_FromMissionsData_StarLitSavedAndShownOnReload()
@@ -674,7 +674,7 @@ public class LevelJobTests
 		}
 	}
 
-	// ------------------------------------------------------------------ 20 secret areas
+	// ------------------------------------------------------------------ secret areas
 
 	[Fact]
 	public void SecretAreas_EachCountsOnce_TextOneThenTwoOfTwo_CountKept()
@@ -704,7 +704,7 @@ public class LevelJobTests
 		Assert.Equal(0, PlayerPrefs.GetInt("SecretLevel10", 0));
 	}
 
-	// ------------------------------------------------------------------ 21 mechanisms
+	// ------------------------------------------------------------------ mechanisms
 
 	[Fact]
 	public void Teleport_MovesPlayerAndCamera_SwapsLight_LightBackRestores()
@@ -780,7 +780,7 @@ public class LevelJobTests
 		Assert.Equal("Voulpy", Obj("Projectile").transform.parent.name);
 	}
 
-	// ------------------------------------------------------------------ 22 tutorial
+	// ------------------------------------------------------------------ tutorial
 
 	[Fact]
 	public void Tutorial_ComicAndSkip_ThenStepsJoystickJumpWellDone()

@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The menu jobs (1-11) and the device-only calls (24), each through the host's menu scene and its commands.
-public class MenuJobTests
+// The menu and the device-only calls, each through the host's menu scene and its commands.
+public class MenuTests
 {
 	// ------------------------------------------------------------------ helpers
 
@@ -67,10 +67,10 @@ public class MenuJobTests
 		return DateTime.Now.DayOfWeek == DayOfWeek.Monday ? panel.goldRewards : panel.boostRewards;
 	}
 
-	// ------------------------------------------------------------------ job 1
+	// ------------------------------------------------------------------ start-up
 
 	[Fact]
-	public void Job1_FreshSaveGift_CountersFollow_SecondStartKeepsValues()
+	public void Startup_FreshSaveGift_CountersFollow_SecondStartKeepsValues()
 	{
 		string save = Path.Combine(Path.GetTempPath(), "game-host-" + Guid.NewGuid().ToString("N"));
 		string first = Setup.RunHost(
@@ -107,10 +107,10 @@ public class MenuJobTests
 		}
 	}
 
-	// ------------------------------------------------------------------ job 2
+	// ------------------------------------------------------------------ tabs
 
 	[Fact]
-	public void Job2_EachTabHighlightsAlone_MapOpensOnLastLevel()
+	public void Tabs_EachTabHighlightsAlone_MapOpensOnLastLevel()
 	{
 		Menu();
 		string[] tabs = { "Tab_shop", "Tab_upgrade", "Tab_map", "Tab_challenge", "Tab_settings" };
@@ -144,10 +144,10 @@ public class MenuJobTests
 		Assert.Equal(-5 * 578f, Go("ContentMap").transform.localPosition.x);
 	}
 
-	// ------------------------------------------------------------------ job 3
+	// ------------------------------------------------------------------ map
 
 	[Fact]
-	public void Job3_MapShowsSavedProgress_TotalsRecountedOnEachLoad()
+	public void Map_ShowsSavedProgress_TotalsRecountedOnEachLoad()
 	{
 		ClearRecords();
 		PlayerPrefs.SetInt("level_2_1", 1);
@@ -176,10 +176,10 @@ public class MenuJobTests
 		Assert.Equal("stars", Go("Star_7_2").GetComponent<Image>().sprite.name);
 	}
 
-	// ------------------------------------------------------------------ job 4
+	// ------------------------------------------------------------------ unlock
 
 	[Fact]
-	public void Job4_UnlockTakes12Or24Gems_TooFewOpensGemShopAndTakesNothing()
+	public void Unlock_Takes12Or24Gems_TooFewOpensGemShopAndTakesNothing()
 	{
 		PlayerPrefs.SetInt("unlock_level_5", 0);
 		PlayerPrefs.SetInt("unlock_level_8", 0);
@@ -220,10 +220,10 @@ public class MenuJobTests
 		Assert.False(On("Lock_8"));
 	}
 
-	// ------------------------------------------------------------------ job 5
+	// ------------------------------------------------------------------ launch
 
 	[Fact]
-	public void Job5_MapButtonLoadsItsLevel()
+	public void Launch_MapButtonLoadsItsLevel()
 	{
 		PlayerPrefs.SetInt("unlock_level_4", 1);
 		Menu();
@@ -233,10 +233,10 @@ public class MenuJobTests
 		Assert.Equal(4, PlayerPrefs.GetInt("LastLevelLaunch"));
 	}
 
-	// ------------------------------------------------------------------ job 6
+	// ------------------------------------------------------------------ upgrade
 
 	[Fact]
-	public void Job6_Upgrade_ShowsStats_NeedGemsBuysMissingGold_GreyAtMaxOrFewCards()
+	public void Upgrade_ShowsStats_NeedGemsBuysMissingGold_GreyAtMaxOrFewCards()
 	{
 		GameSettingsScript s = Menu();
 		s.MyLevelSeagull = 5;
@@ -304,10 +304,10 @@ public class MenuJobTests
 		Assert.False(On("Panel_upgradePopUp"));
 	}
 
-	// ------------------------------------------------------------------ job 7
+	// ------------------------------------------------------------------ card shop
 
 	[Fact]
-	public void Job7_CardShop_BuyOneOrAll_StockPriceCredit_NewDayRestocks()
+	public void CardShop_BuyOneOrAll_StockPriceCredit_NewDayRestocks()
 	{
 		PlayerPrefs.SetInt("dayShop", 0);
 		GameSettingsScript s = Menu();
@@ -334,14 +334,14 @@ public class MenuJobTests
 		Assert.Equal("200", Txt("CardPrice_a"));
 
 		// All the skin slot's stock: ten copies of its skin.
-		int copies = LevelJobTests.AllCopies();
+		int copies = LevelTests.AllCopies();
 		Cmd("tap Card_c");
 		int small = int.Parse(Txt("CardShop_priceSmall")), big = int.Parse(Txt("CardShop_priceBig"));
 		Assert.Equal(55 * small, big);
 		Cmd("tap Button_buyAll");
 		Assert.Equal(99900 - big, s.MyGold);
 		Assert.Equal(0, PlayerPrefs.GetInt("cards_c"));
-		Assert.Equal(copies + 10, LevelJobTests.AllCopies());
+		Assert.Equal(copies + 10, LevelTests.AllCopies());
 		Assert.Equal("uiGrey", Go("Button_buyAll").GetComponent<Image>().material.name);
 		Cmd("tap Button_buySmall");                          // nothing left: nothing bought
 		Assert.Equal(99900 - big, s.MyGold);
@@ -374,10 +374,10 @@ public class MenuJobTests
 		Assert.False(On("CardStar_c_2"));
 	}
 
-	// ------------------------------------------------------------------ job 8
+	// ------------------------------------------------------------------ skins
 
 	[Fact]
-	public void Job8_Skins_SelectOwned_BuyAtTenCopies_ProgressBelow()
+	public void Skins_SelectOwned_BuyAtTenCopies_ProgressBelow()
 	{
 		PlayerPrefs.SetInt("unlock_skin_Render_Pirate", 1);
 		PlayerPrefs.SetInt("unlock_skin_Render_Zombi", 0);
@@ -422,10 +422,10 @@ public class MenuJobTests
 		Assert.Equal((int)SkinsSettingsScript.Skins.Render_Crown, PlayerPrefs.GetInt("selectedSkin"));
 	}
 
-	// ------------------------------------------------------------------ job 9
+	// ------------------------------------------------------------------ daily challenge
 
 	[Fact]
-	public void Job9_DailyChallenge_LaunchPlaysTheLevel_TiersPaidOnceOnReturn()
+	public void DailyChallenge_LaunchPlaysTheLevel_TiersPaidOnceOnReturn()
 	{
 		PlayerPrefs.SetInt("dayChallenge", Today);
 		PlayerPrefs.SetInt("newDayChallenge", 0);
@@ -485,7 +485,7 @@ public class MenuJobTests
 	}
 
 	[Fact]
-	public void Job9_TierFromTime_RaisedOnly_PaidUpToTier_NewDayRestarts()
+	public void DailyChallenge_TierFromTime_RaisedOnly_PaidUpToTier_NewDayRestarts()
 	{
 		GameSettingsScript s = Settings;
 		int[] times = Persistent.ChallengeTimes(5);   // wood, iron, gold
@@ -543,10 +543,10 @@ public class MenuJobTests
 		Assert.Equal(0f, Go("Challenge_slider").GetComponent<Slider>().value);
 	}
 
-	// ------------------------------------------------------------------ job 10
+	// ------------------------------------------------------------------ settings
 
 	[Fact]
-	public void Job10_SettingsToggleTextAndSave_RestoredOnStart_PrivacyOpens()
+	public void Settings_ToggleTextAndSave_RestoredOnStart_PrivacyOpens()
 	{
 		PlayerPrefs.SetInt("30fps", 1);
 		PlayerPrefs.SetInt("mute", 1);
@@ -587,10 +587,10 @@ public class MenuJobTests
 		Assert.Matches("OpenURL \\S*/privacy_policy\\.html", Cmd("tap Button_privacy"));
 	}
 
-	// ------------------------------------------------------------------ job 11
+	// ------------------------------------------------------------------ back key
 
 	[Fact]
-	public void Job11_EscapeClosesOpenPopups_InMenuAndLevel()
+	public void BackKey_EscapeClosesOpenPopups_InMenuAndLevel()
 	{
 		PlayerPrefs.SetInt("unlock_level_7", 0);
 		GameSettingsScript s = Menu();
@@ -617,10 +617,10 @@ public class MenuJobTests
 		Assert.False(On("Panel_unlock"));
 	}
 
-	// ------------------------------------------------------------------ job 24
+	// ------------------------------------------------------------------ device-only calls
 
 	[Fact]
-	public void Job24_DeviceOnlyCallsOnStandIn_KeyFileCheckUnchanged()
+	public void DeviceOnly_CallsOnStandIn_KeyFileCheckUnchanged()
 	{
 		Menu();
 		// The key-file check opens the file and throws when it is missing, as on a device; no file is made.
