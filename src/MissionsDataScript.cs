@@ -200,7 +200,7 @@ public class MissionsDataScript : MonoBehaviour {
 	
 	int[] GetBackOneMission(missions[] currMissions ,int[] currValue, int pos){
 		// Both arrays must have at least pos+1 entries; a shorter one throws IndexOutOfRange.
-		return (new int[]{((int)currMissions[pos]),currValue[pos] ,GetBackValuePlayer((missions)currMissions[pos])});
+		return (new int[]{((int)currMissions[pos]),currValue[pos] ,GetBackValuePlayer(currMissions[pos])});
 	}
 
 	int GetBackValuePlayer( missions currMission){

@@ -94,45 +94,45 @@ public class MissionsLevelScript : MonoBehaviour {
 	}
 
 	void DefineMissionAndValue(int[] oneMission){
-		if ( oneMission[0]==0){
+		if ( oneMission[0]==(int)MissionsDataScript.missions.gold){
 			missionGold=true;
 			nbrGoldGoal=oneMission[1];
 			return;
 		}
-		if ( oneMission[0]==1){
+		if ( oneMission[0]==(int)MissionsDataScript.missions.secret){
 			missionZone=true;
 			return;
 		}
-		if ( oneMission[0]==2){
+		if ( oneMission[0]==(int)MissionsDataScript.missions.monster){
 			missionMonster=true;
 			nbrMonsterGoal=oneMission[1];
 			return;
 		}
-		if ( oneMission[0]==3){
+		if ( oneMission[0]==(int)MissionsDataScript.missions.noMonster){
 			missionNoMonster=true;
 			return;
 		}
-		if ( oneMission[0]==4){
+		if ( oneMission[0]==(int)MissionsDataScript.missions.jump){
 			missionJump=true;
 			nbrJumpGoal=oneMission[1];
 			return;
 		}
-		if ( oneMission[0]==5){
+		if ( oneMission[0]==(int)MissionsDataScript.missions.box){
 			missionBox=true;
 			nbrBoxGoal=oneMission[1];
 			return;
 		}
-		if ( oneMission[0]==6){
+		if ( oneMission[0]==(int)MissionsDataScript.missions.plane){
 			missionPlaneur=true;
 			nbrCircleGoal=oneMission[1];
 			return;
 		}
-		if ( oneMission[0]==7){
+		if ( oneMission[0]==(int)MissionsDataScript.missions.tnt){
 			missionTNT=true;
 			nbrTNTKill=oneMission[1];
 			return;
 		}
-		if ( oneMission[0]==8){
+		if ( oneMission[0]==(int)MissionsDataScript.missions.nitro){
 			missionNitro=true;
 			nbrNitroGold=oneMission[1];
 			return;
@@ -188,27 +188,27 @@ public class MissionsLevelScript : MonoBehaviour {
 		// reference is indexed by type code here, and only active missions read it, so unset
 		// entries aren't used.
 		if (missionGold && currGold>=nbrGoldGoal){
-			ValideMissions(reference[0]);
+			ValideMissions(reference[(int)MissionsDataScript.missions.gold]);
 		}
 		if (missionZone && currZone>=2){
-			ValideMissions(reference[1]);
+			ValideMissions(reference[(int)MissionsDataScript.missions.secret]);
 		}
 		// Normal and element kills both count; e.g. 3+2 meets a goal of 5.
 		if (missionMonster && (currMonster+currMonsterElement)>=nbrMonsterGoal){
-			ValideMissions(reference[2]);
+			ValideMissions(reference[(int)MissionsDataScript.missions.monster]);
 		}
 		
 		if (missionBox && currBox>=nbrBoxGoal){
-			ValideMissions(reference[5]);
+			ValideMissions(reference[(int)MissionsDataScript.missions.box]);
 		}
 		if (missionPlaneur && currCircle>=nbrCircleGoal){
-			ValideMissions(reference[6]);
+			ValideMissions(reference[(int)MissionsDataScript.missions.plane]);
 		}
 		if (missionTNT && currTNTKill>=nbrTNTKill){
-			ValideMissions(reference[7]);
+			ValideMissions(reference[(int)MissionsDataScript.missions.tnt]);
 		}
 		if (missionNitro && currNitroGold>=nbrNitroGold){
-			ValideMissions(reference[8]);
+			ValideMissions(reference[(int)MissionsDataScript.missions.nitro]);
 		}
 	}
 
@@ -223,12 +223,12 @@ public class MissionsLevelScript : MonoBehaviour {
 	public void CheckAtEnd(){
 		
 		if (missionNoMonster && (currMonster+currMonsterElement)==0){
-			ValideMissions(reference[3]);
+			ValideMissions(reference[(int)MissionsDataScript.missions.noMonster]);
 		}
 		
 		if (missionJump && currJump<=nbrJumpGoal){
 			
-			ValideMissions(reference[4]);
+			ValideMissions(reference[(int)MissionsDataScript.missions.jump]);
 		}
 	}
 

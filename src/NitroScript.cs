@@ -18,15 +18,15 @@ public class NitroScript : MonoBehaviour {
 
 	private bool useNitro;
 	private float startTime;
-	float currTimeGlider;
-	float maxTimeGlider;
+	float currTimeNitro;
+	float maxTimeNitro;
 	ActivateBonusScript activateBonusScript;
 	RectTransform canvasTransform;
 	BonusSettingsScript bonusSettings;
 	float speed;
 
 	void Awake(){
-		maxTimeGlider=1.3f;
+		maxTimeNitro=1.3f;
 		if (GameObject.Find("LevelData")){
 			levelData=GameObject.Find("LevelData").GetComponent<LevelDataScript>();
 		}
@@ -42,12 +42,12 @@ public class NitroScript : MonoBehaviour {
 		redEmit=redPiment.emission;
 		redEmitsmall=redPimentsmall.emission;
 		// Overrides the 1.3 default with the duration for the current nitro upgrade level.
-		maxTimeGlider=bonusSettings.GetCurrDuration(BonusSettingsScript.bonus.nitro);
+		maxTimeNitro=bonusSettings.GetCurrDuration(BonusSettingsScript.bonus.nitro);
 		speed=25f;		
 	}
 	
 	public void GetNitro(){
-		currTimeGlider=maxTimeGlider;
+		currTimeNitro=maxTimeNitro;
 		nitroSlider.maxValue=1;
 		nitroSlider.value=1;
 		redEmit.enabled=true;
@@ -77,7 +77,7 @@ public class NitroScript : MonoBehaviour {
 		if (useNitro){	
 			// The elapsed time is taken off what is left, so pauses keep the rest; e.g. 3 s with
 			// 1.2 s used leaves 1.8 s.
-			currTimeGlider-=Time.realtimeSinceStartup-startTime;
+			currTimeNitro-=Time.realtimeSinceStartup-startTime;
 			useNitro=false;
 		}					
 	}
@@ -98,9 +98,9 @@ public class NitroScript : MonoBehaviour {
 	void FixedUpdate () {		
 		if (useNitro){
 			float dt=Time.realtimeSinceStartup-startTime;
-			if (dt<currTimeGlider){
+			if (dt<currTimeNitro){
 				// The gauge is a fraction of full duration: (1.8-0.6)/3 = 0.4.
-				nitroSlider.value=(currTimeGlider/maxTimeGlider)-(dt/maxTimeGlider);				
+				nitroSlider.value=(currTimeNitro/maxTimeNitro)-(dt/maxTimeNitro);				
 			}
 			else{
 				RemoveNitro();				

@@ -10,8 +10,7 @@ public class WorldMenuLevelScript : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        // Localized string 7 plus the level number, upper-cased. For example, level 3 ends in "
-        // 3".
+        // The localized level title plus the level number, upper-cased, e.g. "LEVEL 3".
         title.text = (LanguageScript.get_string(LanguageScript.Title.level) + " " + level).ToUpper();
     }
 }
